@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CycleViewingMode : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

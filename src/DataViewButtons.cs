@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DataViewButtons
+{
+	public string subTag;
+	public GameObject[] viewButtons;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GenderChangeControl : MonoBehaviour {
+
+	private void OnClick(){
+		Messenger.Broadcast("GenderChange");
+	}
+}

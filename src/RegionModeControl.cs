@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RegionModeControl : MonoBehaviour {
+
+	/// <summary>
+	/// Only broadcasts. The mode switch happens in whatever listens to "ToggleRegionMode".
+	/// </summary>
+	void OnClick () {
+		Messenger.Broadcast ("ToggleRegionMode");
+	}
+}
