@@ -71,6 +71,12 @@ public class FiniteStateMachine<T>{
 	    }
 	}
 	
+	// Set the state that executes before the current one on every update
+	public void SetGlobalState(FSMState<T> NewState)
+	{
+	    GlobalState = NewState;
+	}
+	
 	// Revert into the previous state 
 	public void RevertToPreviousState()
 	{

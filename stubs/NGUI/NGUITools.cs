@@ -1,0 +1,36 @@
+// Stand-in for the UI package's helper functions used by the scripts.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class NGUITools
+{
+	// Switches the object and everything below it: on the way up the parent goes first, on the
+	// way down the children do.
+	public static void SetActive(GameObject go, bool state)
+	{
+		if (state) go.active = true;
+		List<Transform> children = new List<Transform>();
+		foreach (Transform child in go.transform) children.Add(child);
+		foreach (Transform child in children)
+		{
+			SetActive(child.gameObject, state);
+		}
+		if (!state) go.active = false;
+	}
+
+	// A copy of prefab under parent, at the parent's origin and on its layer.
+	public static GameObject AddChild(GameObject parent, GameObject prefab)
+	{
+		GameObject go = (GameObject)Object.Instantiate(prefab);
+		if (parent != null)
+		{
+			Transform t = go.transform;
+			t.parent = parent.transform;
+			t.localPosition = Vector3.zero;
+			t.localRotation = Quaternion.identity;
+			t.localScale = Vector3.one;
+			go.layer = parent.layer;
+		}
+		return go;
+	}
+}
