@@ -67,7 +67,7 @@ public class Host {
 
 		Player.Reset();
 		ResetGameStatics();
-		UITooltip.shownText = null;
+		UITooltip.shownText = "";
 		Screen.SetSize(width, height);
 		Application.platform = platform;
 		Application.isEditor = false;

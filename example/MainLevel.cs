@@ -21,9 +21,12 @@
 //   Handle .............................. side panel handle (swipe left|right Handle)
 //   Sidepanel$HIERARCHY, Sidepanel$DATA, Sidepanel$HELP, Sidepanel$SETTINGS, Sidepanel$ABOUT
 //                                         side panel buttons (open a tab, or close the open one)
-//   hierarchy rows (under ElementsGrid): "_01$M_Skeletal System/HLabel" (open/load a system),
-//     ".../HButton" (load/unload, or cycle a part's look), "_9999$ChangeGenderButton/HLabel",
-//     "<n>$<part>/HLabel" (select a part), "_0$Search/HierarchySearchInput" (type/submit), ExitSearch
+//   hierarchy rows (HControl, under ElementsGrid; the hierarchy tab starts open): system list
+//     "_01$M_Skeletal System/HLabel" (open or load), ".../HButton" (load or unload),
+//     "_9999$ChangeGenderButton/HLabel"; browsing: "_<n>$<group>/HLabel" (open; the top row,
+//     "_1$Human Body", goes back to the list), "<n>$<part>/HLabel" (select), ".../HButton" (cycle
+//     the look), "_0$Search/HierarchySearchInput" (type/submit), ExitSearch. Rows are numbered
+//     from 1 down the list; "ElementsGrid/<row>/HLabel" tells them from the tab bar's rows.
 //   data tab: the views table (DataViewsTable) gets ResetViewButton(Clone) and the view buttons of
 //     the selection's tag: CraniumView(Clone), ArmView(Clone), LegView(Clone) (skeletal parts),
 //     ArmMusclesView(Clone), LegMusclesView(Clone) (muscular parts); DataViewWarningOK
@@ -32,8 +35,8 @@
 //     AssistedZoomCheckbox, RegionControlCheckbox, FullscreenButton, FeedbackInput (type),
 //     SendFeedbackButton
 //   about tab: FollowFacebook, FollowTwitter, FollowYoutube, FollowWebsite, RateButton, iOSFreeBanner
-//   tab bar: Tab$Hierarchy, Tab$Data, Tab$Settings, Tab$Help, Tab$About; SearchInput (type),
-//     SearchExit
+//   tab bar: Tab$Hierarchy, Tab$Data, Tab$Settings, Tab$Help, Tab$About; its hierarchy panel:
+//     SearchInput (type), SearchExit, rows under AvailableSystemsGrid and ResultsGrid
 //   dialogs: GoProYes, GoProNo; RegionControlYes, RegionControlNo; RegionNoteClose;
 //     LoadCountWarningOK; "SupportFreeAppDialog/YES", "SupportFreeAppDialog/NO";
 //     ExitFullscreenButton; InfoCloseButton, InfoShowOnStart (controls help window)
@@ -66,11 +69,11 @@ public static class MainLevel {
 		UI ui = BuildUI(orbit);
 		BuildMicrolabels(ui, orbit);
 
-		// The loader is asked by the gender selector in this scene; this object is for builds
-		// without one and stays switched off.
+		// With the gender selector the selector asks for the first system; Autoload (on at start
+		// only without it) would load the default gender's skeleton behind it.
 		GameObject autoload = new GameObject("Autoload");
 		autoload.AddComponent<Autoload>();
-		autoload.active = false;
+		autoload.active = !game.genderSelector;
 
 		GameObject ads = new GameObject("AdManager");
 		ads.AddComponent<AdManagerAndroid>();
@@ -186,8 +189,7 @@ public static class MainLevel {
 		cam.transform.localPosition = new Vector3(0f, 0f, -Screen.height * 0.5f / Mathf.Tan(ui.camera.fieldOfView * 0.5f * Mathf.Deg2Rad));
 
 		Sprite(ui.root, "BlackBackground", 0f, 0f, "black").gameObject.AddComponent<BlackBackgroundCheck>().screenWidth = 800f;
-		ui.root.AddComponent<ColorSchemeControl>();
-		SetColors(ui.root.GetComponent<ColorSchemeControl>());
+		SetColors(ui.root.AddComponent<ColorSchemeControl>());
 
 		// Top: the name labels, centred on the top edge by PanelCentering.
 		GameObject top = Obj(ui.root, "TopPanel", 0f, 0f);
@@ -198,11 +200,13 @@ public static class MainLevel {
 		hoverName.gameObject.AddComponent<ObjectHoverNameControl>().label = hoverName;
 		hoverName.gameObject.AddComponent<Tooltip>();
 
+		// The side panel before the gender selector: HControl's Start (its first rows) comes
+		// before the selector's, whose camera reset asks for a rebuild that replaces them.
+		Sidepanel side = BuildSidepanel(ui.root, orbit);
 		BuildGenderSelector(ui.root, objectName);
 		BuildControls(ui.root, orbit);
 		BuildTools(ui.root, objectName.gameObject, hoverName.gameObject);
 		GameObject controlsInfo = BuildControlsInfo(ui.root);
-		Sidepanel side = BuildSidepanel(ui.root, orbit);
 		BuildTabBar(ui.root, controlsInfo);
 		BuildDialogs(ui.root, side);
 		ui.root.AddComponent<FPSUnityGUI>();
@@ -271,7 +275,7 @@ public static class MainLevel {
 		GameObject tools = Obj(root, "Tools", -480f, 0f);
 		GameObject toggle = Button(tools, "ToolsButton", 0f, 250f, "Tools");
 		UISprite icon = Sprite(toggle, "ToolsIcon", 0f, 0f, "test_slideout");
-		Button(tools, "ToolsHandle", 0f, 0f, "").AddComponent<ToolsToggle>();
+		Button(tools, "ToolsHandle", 0f, 0f, null).AddComponent<ToolsToggle>();
 
 		GameObject slider = Obj(tools, "ToolsSlider", 60f, 0f);
 		slider.AddComponent<Animation>();
@@ -361,7 +365,7 @@ public static class MainLevel {
 		Sidepanel result = new Sidepanel();
 
 		GameObject handleContainer = Obj(root, "HandleContainer", 500f, 0f);
-		GameObject handle = Button(handleContainer, "Handle", 0f, 0f, "");
+		GameObject handle = Button(handleContainer, "Handle", 0f, 0f, null);
 		handle.GetComponent<BoxCollider>().size = new Vector3(24f, 400f, 1f);
 		handle.AddComponent<UISprite>().spriteName = "handle";
 		handleContainer.AddComponent<HandleContainerControl>().Handle = handle;
@@ -384,28 +388,7 @@ public static class MainLevel {
 		transparency.alpha = 0.8f;
 		transparency.screenWidth = 960f;
 
-		UIDraggablePanel hierarchyPanel;
-		UIGrid grid;
-		GameObject hierarchyTab = BuildHierarchyTab(sidepanel, out hierarchyPanel, out grid);
-		// The hierarchy's control stays active so that it keeps listening while its tab is closed.
-		GameObject hierarchyControl = Obj(sidepanel, "HierarchyController", 0f, 0f);
-		HControl h = hierarchyControl.AddComponent<HControl>();
-		hierarchyControl.AddComponent<HierarchyControl>();
-		hierarchyControl.AddComponent<AdjustMouseScroll>().draggablePanel = hierarchyPanel.gameObject;
-		h.grid = grid.gameObject;
-		h.panel = hierarchyPanel.gameObject;
-		h.hierarchyGrid = grid;
-		h.mainTable = grid.transform.parent.GetComponent<UITable>();
-		h.draggablePanel = hierarchyPanel;
-		h.GroupElement = Row("HGroupElement", false);
-		h.ObjectElement = Row("HObjectElement", false);
-		h.GroupElement_Desktop = Row("HGroupElementDesktop", false);
-		h.ObjectElement_Desktop = Row("HObjectElementDesktop", false);
-		h.ChangeGenderButtonElement = Row("HChangeGenderElement", true);
-		h.SearchElement = SearchRow();
-		h.hierarchy = new List<Transform>();
-		h.searchResults = new List<Transform>();
-
+		GameObject hierarchyTab = BuildHierarchyTab(sidepanel);
 		UILabel dataLabel;
 		UILabel dataViewsLabel;
 		GameObject dataTab = BuildDataTab(sidepanel, out dataLabel, out dataViewsLabel, out result.dataViews);
@@ -436,21 +419,43 @@ public static class MainLevel {
 		return result;
 	}
 
-	private static GameObject BuildHierarchyTab(GameObject sidepanel, out UIDraggablePanel draggablePanel, out UIGrid elementsGrid) {
+	/// <summary>
+	/// The hierarchy tab (HControl on its draggable panel). Unlike the other tabs it starts active,
+	/// as HControl builds its first rows at Start and reads them back (GetComponentInChildren
+	/// skips inactive rows); the side panel switches it off when the hierarchy state ends.
+	/// </summary>
+	private static GameObject BuildHierarchyTab(GameObject sidepanel) {
 		GameObject tab = Obj(sidepanel, "HierarchyTab", 0f, 0f);
 		tab.AddComponent<HierarchyTabControl>();
 		GameObject panel = ScrollPanel(tab, "HierarchyPanel", 0f, 250f, true);
+		tab.AddComponent<AdjustMouseScroll>().draggablePanel = panel;
 		GameObject table = Obj(panel, "HierarchyTable", 0f, 0f);
-		table.AddComponent<UITable>();
+		UITable mainTable = table.AddComponent<UITable>();
 		GameObject grid = Obj(table, "ElementsGrid", 0f, 0f);
-		elementsGrid = grid.AddComponent<UIGrid>();
-		// Last child of the tab: it is switched on after the rows, so the rebuild it asks for
-		// finds them all active.
+		UIGrid elementsGrid = grid.AddComponent<UIGrid>();
+
+		// Last child of the tab: when the tab is switched on again it comes on after the rows, so
+		// the rebuild it asks for finds them all active. Its scripts are added before HControl, so
+		// its first OnEnable, at the start, asks nothing of it.
 		GameObject refresh = Obj(tab, "HierarchyRefresh", 0f, 0f);
-		refresh.AddComponent<RefreshGrid>().grid = grid.GetComponent<UIGrid>();
+		refresh.AddComponent<RefreshGrid>().grid = elementsGrid;
 		refresh.AddComponent<HierarchyPanelRefresh>();
-		tab.active = false;
-		draggablePanel = panel.GetComponent<UIDraggablePanel>();
+
+		HControl h = panel.AddComponent<HControl>();
+		panel.AddComponent<HierarchyControl>();
+		h.grid = grid;
+		h.panel = panel;
+		h.hierarchyGrid = elementsGrid;
+		h.mainTable = mainTable;
+		h.draggablePanel = panel.GetComponent<UIDraggablePanel>();
+		h.GroupElement = Row("HGroupElement", false);
+		h.ObjectElement = Row("HObjectElement", false);
+		h.GroupElement_Desktop = Row("HGroupElementDesktop", false);
+		h.ObjectElement_Desktop = Row("HObjectElementDesktop", false);
+		h.ChangeGenderButtonElement = Row("HChangeGenderElement", true);
+		h.SearchElement = SearchRow();
+		h.hierarchy = new List<Transform>();
+		h.searchResults = new List<Transform>();
 		return tab;
 	}
 
@@ -820,7 +825,7 @@ public static class MainLevel {
 		// Found by name by the loader's DynamicProgressBar, which remembers this place as its shown
 		// position and parks the bar at x = -1000.
 		GameObject progress = Obj(root, "ProgressBar", 0f, -300f);
-		Obj(progress, "ProgressSlider", 0f, 0f).AddComponent<UISlider>();
+		Obj(progress, "ProgressSlider", 0f, 0f).AddComponent<UISlider>().sliderValue = 0f;
 		Label(progress, "ProgressLabel", 0f, 20f, "");
 
 		GameObject exitFullscreen = Obj(root, "ExitFullscreen", -1000f, 300f);

@@ -347,10 +347,11 @@ public class HControl : MonoBehaviour {
 	
 	/// <summary>
 	/// Rebuilds are skipped while the panel is inactive, since coroutines cannot start on an
-	/// inactive object.
+	/// inactive object. A rebuild still running is stopped first, so two never add rows together.
 	/// </summary>
 	private void RebuildHierarchy() {
 		if (draggablePanel.gameObject.active) {
+			StopAllCoroutines();
 			StartCoroutine(Rebuild());
 		}
 	}

@@ -52,6 +52,7 @@ namespace UnityEngine
 
 		// Runs to the first yield at once.
 		public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartRoutine(this, routine); }
+		public void StopAllCoroutines() { Player.StopRoutines(this); }
 	}
 
 	// Position is plain translation: the world position is the parents' positions plus the local

@@ -356,7 +356,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		static void StopRoutines(MonoBehaviour owner)
+		internal static void StopRoutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in routines) if (ReferenceEquals(c.owner, owner)) c.done = true;
 		}
