@@ -173,41 +173,46 @@ public class Host {
 	/// What the player sees, one item a line: on-screen UI ("label NAME: TEXT", "sprite NAME:
 	/// SPRITE", "input NAME: TEXT", "checkbox NAME: on|off", "slider NAME: 0.50", "popup NAME:
 	/// SELECTION"), "tooltip: TEXT", "gui: TEXT", then each body part ("part NAME: shown|transparent|hidden
-	/// (r, g, b, a)") and "selection: NAME|none". Line breaks in texts show as \n.
+	/// (r, g, b, a)"; hidden: renderer off or layer 2, transparent: a transparent shader and alpha
+	/// below 1) and "selection: NAME|none". Left out: inactive objects, objects under an inactive or
+	/// parked (x <= -1000) parent, disabled and faded-out (alpha 0) widgets. Line breaks in texts show
+	/// as \n.
 	/// </summary>
 	public string Look() {
 		StringBuilder look = new StringBuilder();
 		List<GameObject> scene = Player.SceneObjects.ToList();
 
+		List<GameObject> active = scene.Where(Active).ToList();
 		foreach (GameObject go in scene) {
 			if (!OnScreen(go)) {
 				continue;
 			}
+			string name = PathOf(go, active);
 			foreach (UIWidget widget in go.GetComponents<UIWidget>()) {
 				if (!widget.enabled || widget.color.a <= 0f) {
 					continue;
 				}
 				if (widget is UILabel) {
-					look.AppendLine("label " + go.name + ": " + Flat(((UILabel)widget).text));
+					look.AppendLine("label " + name + ": " + Flat(((UILabel)widget).text));
 				} else if (widget is UISprite) {
-					look.AppendLine("sprite " + go.name + ": " + ((UISprite)widget).spriteName);
+					look.AppendLine("sprite " + name + ": " + ((UISprite)widget).spriteName);
 				}
 			}
 			UIInput input = go.GetComponent<UIInput>();
 			if (input != null) {
-				look.AppendLine("input " + go.name + ": " + Flat(input.text));
+				look.AppendLine("input " + name + ": " + Flat(input.text));
 			}
 			UICheckbox checkbox = go.GetComponent<UICheckbox>();
 			if (checkbox != null) {
-				look.AppendLine("checkbox " + go.name + ": " + (checkbox.isChecked ? "on" : "off"));
+				look.AppendLine("checkbox " + name + ": " + (checkbox.isChecked ? "on" : "off"));
 			}
 			UISlider slider = go.GetComponent<UISlider>();
 			if (slider != null) {
-				look.AppendLine("slider " + go.name + ": " + slider.sliderValue.ToString("0.00", CultureInfo.InvariantCulture));
+				look.AppendLine("slider " + name + ": " + slider.sliderValue.ToString("0.00", CultureInfo.InvariantCulture));
 			}
 			UIPopupList popup = go.GetComponent<UIPopupList>();
 			if (popup != null) {
-				look.AppendLine("popup " + go.name + ": " + popup.selection);
+				look.AppendLine("popup " + name + ": " + popup.selection);
 			}
 		}
 
@@ -232,8 +237,11 @@ public class Host {
 				}
 				// sharedMaterial is what the renderer draws; reading material would give the
 				// renderer a copy of its own.
-				Color color = renderer.sharedMaterial != null ? renderer.sharedMaterial.color : Color.white;
-				string state = !renderer.enabled || go.layer == 2 ? "hidden" : color.a < 1f ? "transparent" : "shown";
+				Material material = renderer.sharedMaterial;
+				Color color = material != null ? material.color : Color.white;
+				// Alpha shows only through a transparent shader; with Diffuse the part is drawn solid.
+				bool seeThrough = material != null && material.shader != null && material.shader.name.StartsWith("Transparent") && color.a < 1f;
+				string state = !renderer.enabled || go.layer == 2 ? "hidden" : seeThrough ? "transparent" : "shown";
 				look.AppendLine("part " + go.name + ": " + state + " " + Format(color));
 			}
 			look.AppendLine("selection: " + (OSelection.currentSelection != null ? OSelection.currentSelection.name : "none"));
@@ -368,18 +376,24 @@ public class Host {
 		}
 	}
 
+	private GameObject hovered;
+
 	/// <summary>
-	/// Points at the part without a button; "hover none" moves the pointer off the screen.
+	/// Points at the part without a button; "hover none" moves the pointer off the screen. As the
+	/// UI's hover does, the part pointed at gets OnTooltip true and the last one OnTooltip false.
 	/// </summary>
 	private void Hover(string path) {
-		if (path == "none") {
+		GameObject go = path == "none" ? null : Find(path);
+		if (hovered != null) {
+			hovered.SendMessage("OnTooltip", false);
+		}
+		hovered = go;
+		if (go == null) {
 			Input.SetMouse(new Vector3(-100, -100, 0), false, false);
 			return;
 		}
-		GameObject go = Find(path);
-		if (go != null) {
-			Input.SetMouse(Camera.main.WorldToScreenPoint(Center(go)), false, false);
-		}
+		Input.SetMouse(Camera.main.WorldToScreenPoint(Center(go)), false, false);
+		go.SendMessage("OnTooltip", true);
 	}
 
 	/// <summary>
@@ -429,6 +443,28 @@ public class Host {
 	private static bool OnScreen(GameObject go) {
 		for (Transform t = go.transform; t != null; t = t.parent) {
 			if (!t.gameObject.active || t.position.x <= -1000f) {
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// The object's name, or as many of its parents' names before it ("Row/HLabel") as it takes for
+	/// GameObject.Find to find only this one.
+	/// </summary>
+	private static string PathOf(GameObject go, List<GameObject> active) {
+		List<string> names = new List<string> { go.name };
+		for (Transform t = go.transform.parent; t != null && active.Count(o => Ends(o, names)) > 1; t = t.parent) {
+			names.Insert(0, t.name);
+		}
+		return string.Join("/", names);
+	}
+
+	private static bool Ends(GameObject go, List<string> names) {
+		Transform t = go.transform;
+		for (int i = names.Count - 1; i >= 0; i--, t = t.parent) {
+			if (t == null || t.name != names[i]) {
 				return false;
 			}
 		}

@@ -181,6 +181,7 @@ public static class Levels {
 			BoxCollider box = part.AddComponent<BoxCollider>();
 			box.center = Vector3.zero;
 			box.size = size;
+			part.AddComponent<Tooltip>();
 			return part;
 		}
 

@@ -198,7 +198,6 @@ public static class MainLevel {
 		objectName.gameObject.AddComponent<ObjectNameControl>().objectName = objectName;
 		UILabel hoverName = Label(top, "ObjectHoverName", 0f, -60f, "");
 		hoverName.gameObject.AddComponent<ObjectHoverNameControl>().label = hoverName;
-		hoverName.gameObject.AddComponent<Tooltip>();
 
 		// The side panel before the gender selector: HControl's Start (its first rows) comes
 		// before the selector's, whose camera reset asks for a rebuild that replaces them.
@@ -282,7 +281,12 @@ public static class MainLevel {
 		GameObject panel = Obj(slider, "ToolsPanel", 0f, 0f);
 		UIPanel uiPanel = panel.AddComponent<UIPanel>();
 		UIDraggablePanel dragPanel = panel.AddComponent<UIDraggablePanel>();
-		Sprite(panel, "ToolsBackground", 0f, -200f, "tools_background").gameObject.AddComponent<ToolsBackgroundFix>();
+		UISprite toolsBackground = Sprite(panel, "ToolsBackground", 0f, -200f, "tools_background");
+		toolsBackground.gameObject.AddComponent<ToolsBackgroundFix>();
+		ResolutionCheckForTransparency transparency = toolsBackground.gameObject.AddComponent<ResolutionCheckForTransparency>();
+		transparency.background = toolsBackground;
+		transparency.alpha = 0.5f;
+		transparency.screenWidth = 960f;
 
 		GameObject hide = Button(panel, "HideObjectTool", 0f, 200f, "Hide");
 		hide.AddComponent<HideObjectTool>().icon = Sprite(hide, "HideObjectIcon", 0f, 0f, "SelectObject");
@@ -383,10 +387,6 @@ public static class MainLevel {
 		sidepanel.AddComponent<Animation>();
 		UISprite background = Sprite(sidepanel, "SidepanelBackground", 0f, 0f, "sidepanel_background");
 		background.gameObject.AddComponent<SidepanelBackgroundColorScheme>();
-		ResolutionCheckForTransparency transparency = background.gameObject.AddComponent<ResolutionCheckForTransparency>();
-		transparency.background = background;
-		transparency.alpha = 0.8f;
-		transparency.screenWidth = 960f;
 
 		GameObject hierarchyTab = BuildHierarchyTab(sidepanel);
 		UILabel dataLabel;
@@ -652,8 +652,11 @@ public static class MainLevel {
 		GameObject bar = Obj(root, "TabBar", -400f, 0f);
 		GameObject buttons = Obj(bar, "TabButtons", 0f, 300f);
 		buttons.AddComponent<Animation>();
-		GameObject panel = Obj(bar, "TabPanel", 0f, 0f);
-		panel.AddComponent<Animation>();
+		// The panel starts slid in, parked off screen until it slides out.
+		GameObject panel = Obj(bar, "TabPanel", -1000f, 0f);
+		Animation slide = panel.AddComponent<Animation>();
+		slide.clipEnds["TabSlideOut"] = Vector3.zero;
+		slide.clipEnds["TabSlideIn"] = panel.transform.localPosition;
 
 		string[] tabs = { "Hierarchy", "Data", "Settings", "Help", "About" };
 		GameObject[] tabButtons = new GameObject[tabs.Length];

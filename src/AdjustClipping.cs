@@ -12,11 +12,13 @@ public class AdjustClipping : MonoBehaviour {
 
 	void OnEnable()
 	{
+		Messenger.AddListener("ReAdjustClipping", OnClippingAdjust);
 	}
 	
 
 	void OnDisable()
 	{
+		Messenger.RemoveListener("ReAdjustClipping", OnClippingAdjust);
 	}
 	
 

@@ -11,6 +11,8 @@ public class CameraControlller : MonoBehaviour {
 	public TBDragOrbit Orbit;
 	public float resetSensitivity = 1;
 	public float rotateSensitivity = 1;
+	public float autorotateSensitivity = 10;
+	private bool autorotate = false;
 
 	/// <summary>
 	/// Listeners are paired with OnDisable so a disabled controller gets no broadcasts.
@@ -20,6 +22,9 @@ public class CameraControlller : MonoBehaviour {
 		Messenger.AddListener("RightRotateCamera", OnCameraRightRotate);
 		Messenger.AddListener("LeftRotateCamera", OnCameraLeftRotate);
 		Messenger<bool>.AddListener("UpdateCheckboxState",OnCheckboxUpdateState);
+		Messenger<GameObject>.AddListener("ChangeTargetFocusTo", OnTargetFocusChange);
+		Messenger<bool>.AddListener("SetAssistedZoom", OnAssistedZoomSet);
+		Messenger.AddListener("ToggleAutorotate", OnAutorotateToggle);
 	}
 	
 	void OnDisable(){
@@ -27,6 +32,9 @@ public class CameraControlller : MonoBehaviour {
 		Messenger.RemoveListener("RightRotateCamera", OnCameraRightRotate);
 		Messenger.RemoveListener("LeftRotateCamera", OnCameraLeftRotate);
 		Messenger<bool>.RemoveListener("UpdateCheckboxState", OnCheckboxUpdateState);
+		Messenger<GameObject>.RemoveListener("ChangeTargetFocusTo", OnTargetFocusChange);
+		Messenger<bool>.RemoveListener("SetAssistedZoom", OnAssistedZoomSet);
+		Messenger.RemoveListener("ToggleAutorotate", OnAutorotateToggle);
 	}
 	
 	private void OnCameraReset(){
@@ -42,6 +50,30 @@ public class CameraControlller : MonoBehaviour {
 	}
 	
 	private void OnCheckboxUpdateState(bool b){
+	}
+	
+	/// <summary>
+	/// A fresh ChangeTarget pans the camera target onto the part and removes itself when there.
+	/// </summary>
+	private void OnTargetFocusChange(GameObject go){
+		CameraTarget.AddComponent<ChangeTarget>().Init(go);
+	}
+	
+	private void OnAssistedZoomSet(bool b){
+		Orbit.assistedZoom = b;
+	}
+	
+	private void OnAutorotateToggle(){
+		autorotate = !autorotate;
+	}
+	
+	/// <summary>
+	/// While autorotate is on, yaw turns autorotateSensitivity degrees a second.
+	/// </summary>
+	void Update(){
+		if(autorotate){
+			Orbit.IdealYaw += Time.deltaTime * autorotateSensitivity;
+		}
 	}
 
 	/// <summary>

@@ -116,6 +116,9 @@ public class DB : MonoBehaviour {
     //for debugging
     public int coroutineStep = 3;
 
+    // Init once (in Start): it remembers the bar's shown position.
+    private DynamicProgressBar progressBar = new DynamicProgressBar("ProgressBar");
+
     public Dictionary<string, int> index = new Dictionary<string, int>();
 
     void Awake()
@@ -138,12 +141,16 @@ public class DB : MonoBehaviour {
     {
         Messenger<string>.AddListener("RefreshDatabase", this.OnDatabaseRefresh);
         Messenger<GameObject>.AddListener("ObjectStateChange", this.OnObjectStateChange);
+        Messenger<string>.AddListener("LoadSystem", this.OnLoadSystem);
+        Messenger<string>.AddListener("UnloadSystem", this.OnUnloadSystem);
     }
 
     void OnDisable()
     {
         Messenger<string>.RemoveListener("RefreshDatabase", this.OnDatabaseRefresh);
         Messenger<GameObject>.RemoveListener("ObjectStateChange", this.OnObjectStateChange);
+        Messenger<string>.RemoveListener("LoadSystem", this.OnLoadSystem);
+        Messenger<string>.RemoveListener("UnloadSystem", this.OnUnloadSystem);
     }
     #endregion
 
@@ -153,6 +160,7 @@ public class DB : MonoBehaviour {
         // Must run before the systems are used, because only systems listed by the build type get
         // available set to true. When the list is null, every system keeps its serialized flag.
         AvailableSystems(GAME.GetBuildType().GetAvailableSystems());
+        progressBar.Init();
 
         // index maps system name to its slot in aSystems. Every string-based lookup depends on it.
         // Two systems with the same name make Dictionary.Add throw here.
@@ -359,6 +367,91 @@ public class DB : MonoBehaviour {
         return I.RootSystemHolder;
     }
 
+    #region Loader
+    void OnLoadSystem (string s)
+    {
+        string name = AddGender(s);
+
+        // A system the build lacks ([PRO]) is never loaded; the Go Pro dialog is the only way on.
+        if (!IsSystemAvailable(name))
+        {
+            Messenger.Broadcast("GoPro");
+            return;
+        }
+        if (IsSystemLoaded(name) || IsSystemLoading(name))
+        {
+            return;
+        }
+        if (systemsLoaded >= systemsLoadCountWarning)
+        {
+            Messenger.Broadcast("SystemsLoadCountWarning");
+        }
+        StartCoroutine(LoadSystem(name));
+    }
+
+    IEnumerator LoadSystem (string s)
+    {
+        SetSystemLoadingStarted(s, true);
+        progressBar.Reset();
+        progressBar.UpdateLabel("Loading " + TranslateAnatomySystemName(DegenderSystem(s)));
+
+        // The level holds one root named like the system without its gender prefix.
+        AsyncOperation op = Application.LoadLevelAdditiveAsync(GetSceneLoadPath() + DegenderSystem(s));
+        while (!op.isDone)
+        {
+            progressBar.UpdateValue(op.progress);
+            yield return null;
+        }
+        progressBar.UpdateValue(1f);
+        progressBar.Hide();
+
+        GameObject root = GameObject.Find(DegenderSystem(s));
+        root.transform.parent = GetSystemRoot().transform;
+
+        // One frame with the note on screen before the parts are registered.
+        Messenger<string>.Broadcast("ShowStaticProgress", "Processing " + TranslateAnatomySystemName(DegenderSystem(s)));
+        yield return null;
+        foreach (Transform t in root.GetComponentsInChildren<Transform>())
+        {
+            if (t != root.transform)
+            {
+                GetSystemData(s, t);
+            }
+        }
+        Messenger.Broadcast("HideStaticProgress");
+
+        SetSystemLoadability(s, true);
+        SetSystemVisibility(s, true);
+        SetSystemReactivity(s, true);
+        SetIsSystemProcessed(s, true);
+        SetSystemLoadingStarted(s, false);
+        systemsLoaded++;
+
+        Messenger.Broadcast("NewSystemLoaded");
+        Messenger.Broadcast("RefreshHierarchy");
+        if (systemsLoaded == 1)
+        {
+            Messenger.Broadcast("ShowHelpControlInfo");
+        }
+    }
+
+    // Undoes one system as UnloadAllSystems does for all.
+    void OnUnloadSystem (string s)
+    {
+        if (IsSystemLoaded(s))
+        {
+            UnloadSystemObjects(s);
+            GameObject.Destroy(GameObject.Find(DegenderSystem(s)));
+            SetSystemLoadability(s, false);
+            SetSystemVisibility(s, false);
+            SetSystemReactivity(s, false);
+            SetIsSystemProcessed(s, false);
+            systemsLoaded--;
+            Messenger.Broadcast("RefreshHierarchy");
+        }
+    }
+    #endregion
+
 	IEnumerator OutOfRadius(List<Transform> list)
     {
         foreach (Transform t in list)
@@ -389,9 +482,6 @@ public class DB : MonoBehaviour {
 
     IEnumerator HideAllObjects ()
     {
-        // Yields once before hiding, so the hide begins a frame after it was started.
-        yield return null;
-
         for (int i=0; i<GetSystemCount(); i++)
         {
             if (IsSystemVisible (i))
@@ -404,6 +494,9 @@ public class DB : MonoBehaviour {
                 }
             } 
         } 
+
+        // Hides at once, so the selection shown right after it (radius 0) stays shown.
+        yield return null;
     }
 
     public static void HideAllFromView()

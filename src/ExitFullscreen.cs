@@ -64,10 +64,9 @@ public GameObject EXIT_FULLSCREEN;
 		NGUITools.SetActive(EXIT_FULLSCREEN, false);
 	}
 
-	/// <summary>
-	/// Show does not re-activate the button, so it stays hidden unless something else activates it.
-	/// </summary>
 	private void Show(){
+		NGUITools.SetActive(EXIT_FULLSCREEN, true);
+
 		Vector3 v3 = new Vector3();
 		v3 = transform.localPosition;
 		v3.x = 2.0f;

@@ -40,11 +40,13 @@ public GameObject ExitFullscreenButton;
 			
 			// Entering fullscreen uses the first listed resolution, not the current window size.
 			Screen.SetResolution(resolutions[0].width, resolutions[0].height, fullscreen);
+			Messenger.Broadcast("ShowExitFullscreenButton");
 		}else {
 			fullscreen = !fullscreen;
 			// Leaving fullscreen only clears the flag and keeps the resolution that was set on
 			// entry.
 			Screen.fullScreen = fullscreen;
+			Messenger.Broadcast("HideExitFullscreenButton");
 		}
 
 

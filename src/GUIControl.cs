@@ -113,19 +113,14 @@ private void OnInfoMessageButtonClick (GameObject go) {
 }
 
 private void OnInputControlSubmit(GameObject go) {
-	// The name is only updated when a "Player Name" key already exists, so a first name is never
-	// stored here.
-	if (PlayerPrefs.HasKey("Player Name")) {
-		if (PlayerControl.Name != go.GetComponent<UIInput>().text) {
-			PlayerPrefs.SetString("Player Name", go.GetComponent<UIInput>().text);
-			// The name is read back from PlayerPrefs so PlayerControl.Name always matches the
-			// stored value.
-			PlayerControl.Name = PlayerPrefs.GetString("Player Name");
-						
-			InfoMessageControl.GetComponent<MessageControl>().Message.text = "Name change to: " + PlayerControl.Name;
-			InfoMessageControl.GetComponent<MessageControl>().Show();
-		}
-
+	if (PlayerControl.Name != go.GetComponent<UIInput>().text) {
+		PlayerPrefs.SetString("Player Name", go.GetComponent<UIInput>().text);
+		// The name is read back from PlayerPrefs so PlayerControl.Name always matches the
+		// stored value.
+		PlayerControl.Name = PlayerPrefs.GetString("Player Name");
+					
+		InfoMessageControl.GetComponent<MessageControl>().Message.text = "Name change to: " + PlayerControl.Name;
+		InfoMessageControl.GetComponent<MessageControl>().Show();
 	}
 }
 

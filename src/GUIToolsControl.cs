@@ -47,10 +47,12 @@ private bool toggle = false;
 			toolsPanel.transform.parent.animation.Play("ToolsIn");
 			// Deactivation waits in the coroutine until the slide-in animation has finished.
 			StartCoroutine(Hide());
+			iconSprite.spriteName = "test_slideout";
 		}else {
 			// The panel must be active before it can be seen animating out.
 			NGUITools.SetActive(toolsPanel, true);
 			toolsPanel.transform.parent.animation.Play("ToolsOut");
+			iconSprite.spriteName = "test_slidein";
 		}
 
 		toggle = !toggle;
@@ -63,6 +65,8 @@ private bool toggle = false;
 		if (toggle) {
 			toolsPanel.transform.parent.animation.Play("ToolsIn");
 			StartCoroutine(Hide());
+			iconSprite.spriteName = "test_slideout";
+			toggle = false;
 		}
 
 	}

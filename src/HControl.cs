@@ -171,8 +171,7 @@ public class HControl : MonoBehaviour {
 			// as the translation of "Skeleton".
 			labelText.text = DB.TranslateAnatomySystemName(DegenderSystem(DB.GetSystemName(i)));
 		} else {
-			// This "[PRO] " prefix is stripped again by ProcessSystemName when the label is
-			// clicked, so both strings must match.
+			// Only shown: a click reads the system from the row's name.
 			labelText.GetComponentInChildren<UILabel>().text = "[PRO] " + DB.TranslateAnatomySystemName(DegenderSystem(DB.GetSystemName(i)));
 		}
 		/************************************/
@@ -469,15 +468,15 @@ public class HControl : MonoBehaviour {
 
     private void OnSystemClick(GameObject go) {
 		if (go.name == "HLabel") {
-			// The label shows a translated name without gender, so ProcessSystemName adds the
-			// gender back before the loaded check.
-			if (DB.IsSystemLoaded(ProcessSystemName(go.GetComponentInChildren<UILabel>().text))) {
-				targetGroup = GameObject.Find(go.GetComponentInChildren<UILabel>().text).transform;
+			// The label shows a translated name, so the system is read from the row's name, as
+			// for the state button.
+			if (DB.IsSystemLoaded(ProcessName(go.transform.parent.name))) {
+				targetGroup = GameObject.Find(DegenderSystem(ProcessName(go.transform.parent.name))).transform;
 				currentHState = hState.groups;
 				currentHMode = hMode.viewSystem;
 				RebuildHierarchy();
 			} else {
-				Messenger<string>.Broadcast("LoadSystem", ProcessSystemName(DB.AddGender(go.GetComponentInChildren<UILabel>().text)));	
+				Messenger<string>.Broadcast("LoadSystem", ProcessName(go.transform.parent.name));	
 			}
 		} else if (go.name == "HButton") {
 			if (DB.IsSystemLoaded(ProcessName(go.transform.parent.name))) {
@@ -585,6 +584,10 @@ public class HControl : MonoBehaviour {
 	}
 	
 	private void OnTextureStateRecheck() {
+		// The system list's rows name systems and the gender switch, not scene objects.
+		if (currentHMode == hMode.loadSystem) {
+			return;
+		}
 		Transform[] children = hierarchyGrid.gameObject.GetComponentsInChildren<Transform>();
 		foreach (Transform child in children) {
 			// The search row is also named with "$" and has no scene object to look up, so it is
@@ -627,18 +630,5 @@ public class HControl : MonoBehaviour {
 		var names = name.Split(separator[0]);
 		
 		return names[1];
-	}
-	
-	/// <summary>
-	/// Strips the "[PRO] " prefix added in SetSystemButton, then adds the gender prefix back.
-	/// </summary>
-	private string ProcessSystemName(string name) {
-		if (name.Contains("[PRO] ")) {
-			var names = name.Split(new string[] {"[PRO] "}, System.StringSplitOptions.None);
-			Debug.Log("[PRO]: " + names[1]);
-			return DB.AddGender(names[1]);
-		} else {
-			return DB.AddGender(name);
-		}
 	}
 }

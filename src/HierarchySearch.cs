@@ -10,12 +10,12 @@ public class HierarchySearch : MonoBehaviour {
 
 	private void OnEnable() {
 		Messenger<GameObject>.AddListener("LateObjectNameChange", OnObjectNameChange);
-		Messenger.AddListener("OnResetObjects", OnResetObjects);
+		Messenger.AddListener("ResetObjects", OnResetObjects);
 	}
 
 	private void OnDisable() {
 		Messenger<GameObject>.RemoveListener("LateObjectNameChange", OnObjectNameChange);
-		Messenger.RemoveListener("OnResetObjects", OnResetObjects);
+		Messenger.RemoveListener("ResetObjects", OnResetObjects);
 	}
 
 	private void OnResetObjects() {

@@ -8,21 +8,27 @@ public class ObjectFSM : MonoBehaviour {
 
 	void OnEnable(){
 		Messenger<GameObject, GameObject>.AddListener ("HighlightChange", OnHighlightChange);
+		Messenger<GameObject, UISprite>.AddListener ("ChangeObjectStateStatically", OnObjectStateChangeStatically);
+		Messenger<GameObject, UISprite>.AddListener ("ChangeGroupStateStatically", OnGroupStateChangeStatically);
 	}
 	
 	void OnDisable(){
 		Messenger<GameObject, GameObject>.RemoveListener("HighlightChange", OnHighlightChange);
+		Messenger<GameObject, UISprite>.RemoveListener("ChangeObjectStateStatically", OnObjectStateChangeStatically);
+		Messenger<GameObject, UISprite>.RemoveListener("ChangeGroupStateStatically", OnGroupStateChangeStatically);
 	}
 	
 	/// <summary>
-	/// The alpha change is local only, so the stored color is untouched; the DB state updates only
-	/// when notify is true.
+	/// The stored and shown colour get their alpha back to 1; the DB state updates only when notify
+	/// is true.
 	/// </summary>
 	public void MakeSolid(GameObject go, bool notifyStateChange){
 		go.renderer.enabled = true;
 		go.layer = LayerMask.NameToLayer("Default");
 		Color tempColor = DB.GetObjectColor(go.transform);
 		tempColor.a = 1f;
+		DB.SetObjectColor(go.transform, tempColor);
+		go.renderer.material.color = tempColor;
 		
 		go.renderer.material.shader = Shader.Find ("Diffuse");
 		
@@ -36,6 +42,8 @@ public class ObjectFSM : MonoBehaviour {
 		go.layer = LayerMask.NameToLayer("Default");
 		Color tempColor = DB.GetObjectColor(go.transform);
 		tempColor.a = 1f;
+		DB.SetObjectColor(go.transform, tempColor);
+		go.renderer.material.color = tempColor;
 		
 		go.renderer.material.shader = Shader.Find ("Diffuse");
 		
@@ -78,6 +86,7 @@ public class ObjectFSM : MonoBehaviour {
 			Color tempColor = DB.GetObjectColor(go.transform);
 			tempColor.a = 0.3f;
 			DB.SetObjectColor(go.transform,tempColor);
+			go.renderer.material.color = tempColor;
 			
 			DB.SetObjectState(go.transform, OState.Transparent);
 	}
@@ -162,4 +171,38 @@ public class ObjectFSM : MonoBehaviour {
 			RemoveHighlight(goToRemoveHighlight);
         }
     }
+
+	/// <summary>
+	/// A row's state button: the part goes solid -> transparent -> hidden -> solid and the row's
+	/// sprite follows.
+	/// </summary>
+	void OnObjectStateChangeStatically(GameObject go, UISprite sprite){
+		ChangeStateStatically(go, DB.GetObjectState(go.transform), sprite);
+		Messenger.Broadcast("RecheckStateTextures");
+	}
+	
+	/// <summary>
+	/// A group's state button: every part of the group takes the look that follows the group's
+	/// state (a mix reads as transparent, so it goes hidden).
+	/// </summary>
+	void OnGroupStateChangeStatically(GameObject group, UISprite sprite){
+		OState groupState = DB.GetGroupState(group);
+		foreach(Renderer r in group.GetComponentsInChildren<Renderer>()){
+			ChangeStateStatically(r.gameObject, groupState, sprite);
+		}
+		Messenger.Broadcast("RecheckStateTextures");
+	}
+	
+	private void ChangeStateStatically(GameObject go, OState s, UISprite sprite){
+		if(s == OState.Solid){
+			MakeTransparent(go);
+			sprite.spriteName = "TransparentState";
+		}else if(s == OState.Transparent){
+			MakeHidden(go);
+			sprite.spriteName = "HiddenState";
+		}else{
+			MakeSolid(go);
+			sprite.spriteName = "SolidState";
+		}
+	}
 }

@@ -14,7 +14,6 @@ public class ObjectNameControl : MonoBehaviour {
 		Messenger<GameObject>.AddListener("HighlightObject", OnObjectHighlight);
 		Messenger<GameObject, GameObject>.AddListener("HighlightChange", OnHighlightChange);
 		Messenger<GameObject>.AddListener("ObjectNameChange", OnObjectNameChange);
-		// Listens for "ResetObjects", while HierarchySearch listens for "OnResetObjects".
 		Messenger.AddListener("ResetObjects", OnObjectsReset);
 	}
 	

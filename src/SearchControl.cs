@@ -24,13 +24,13 @@ public class SearchControl : MonoBehaviour {
 	private string separator = "$";
 		
 	void OnEnable() {
-		Messenger.AddListener("OnResetObjects", OnResetObjects);
+		Messenger.AddListener("ResetObjects", OnResetObjects);
 		
 		UIEventListener.Get(searchExitButton).onClick += OnExitSearch;
 	}
 	
 	void OnDisable() {
-		Messenger.RemoveListener("OnResetObjects", OnResetObjects);
+		Messenger.RemoveListener("ResetObjects", OnResetObjects);
 		
 		UIEventListener.Get(searchExitButton).onClick -= OnExitSearch;
 	}

@@ -5,10 +5,22 @@ public class TabColorScheme : MonoBehaviour
 	public UISprite tab;
 	public UILabel text;
 
-	/// <summary>
-	/// Colours are read once in Start, so a later scheme change does not update this tab.
-	/// </summary>
+	void OnEnable()
+	{
+		Messenger.AddListener("RefreshColorScheme", RefreshColorScheme);
+	}
+
+	void OnDisable()
+	{
+		Messenger.RemoveListener("RefreshColorScheme", RefreshColorScheme);
+	}
+
 	void Start()
+	{
+		RefreshColorScheme();
+	}
+
+	void RefreshColorScheme()
 	{
 		tab.color = ColorSchemeControl.GetTabColor();
 		text.color = ColorSchemeControl.GetTabTextColor();

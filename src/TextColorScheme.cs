@@ -4,9 +4,9 @@ public class TextColorScheme : MonoBehaviour
 {
 	public UILabel text;
 	
-	void Start()
+	void OnEnable()
 	{
-		// Read once; a later scheme change is not applied.
+		// Read on each enable, so the text follows a scheme changed while its tab was closed.
 		text.color = ColorSchemeControl.GetTextColor();
 	}
 }

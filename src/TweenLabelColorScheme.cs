@@ -3,9 +3,10 @@ using UnityEngine;
 public class TweenLabelColorScheme : MonoBehaviour {
 
 	// Use this for initialization
-	void Start () 
+	void OnEnable () 
 	{
-		// Read once in Start and needs a UILabel on this object.
+		// Read on each enable, so the label follows a scheme changed while its tab was closed;
+		// needs a UILabel on this object.
 		this.GetComponent<UILabel>().color = ColorSchemeControl.GetTextColor();
 	
 	}

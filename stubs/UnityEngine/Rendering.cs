@@ -149,16 +149,22 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { labels.Add(text); }
 	}
 
-	// Play(clip) plays for a fixed half second of game time.
+	// Play(clip) plays for a fixed half second of game time and leaves the object where the host
+	// says that clip ends (clipEnds, local positions; other clips move nothing).
 	public sealed class Animation : Behaviour
 	{
 		[NonSerialized] float until = -1;
+
+		// Host: the clips' last keyframes.
+		public Dictionary<string, Vector3> clipEnds = new Dictionary<string, Vector3>();
 
 		public bool isPlaying { get { return Time.time < until - 1e-5f; } }
 
 		public bool Play(string animation)
 		{
 			until = Time.time + 0.5f;
+			Vector3 end;
+			if (clipEnds.TryGetValue(animation, out end)) transform.localPosition = end;
 			return true;
 		}
 	}

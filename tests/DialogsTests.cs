@@ -1,0 +1,174 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The dialogs, links, settings and the menu, played through the host (J22-J29), then the rules
+// they rest on. Each game keeps its preferences in a new file of its own.
+public class DialogsTests
+{
+	private static string NewPrefs()
+	{
+		string file = Path.GetTempFileName();
+		File.Delete(file);
+		return file;
+	}
+
+	private static Game Settings(string prefs)
+	{
+		return Game.Male("--prefs", prefs).Do("click Sidepanel$SETTINGS", "wait 1");
+	}
+
+	[Fact]
+	public void J22_HelpShowsAfterTheFirstLoadOnlyWhileShowOnStartIsOn()
+	{
+		string prefs = NewPrefs();
+		Game game = Game.Male("--prefs", prefs);
+		Assert.Contains("label GroupHelpLabel: Mouse Controls", game.Look());
+
+		game.Do("click InfoShowOnStart", "click InfoCloseButton", "wait 1");
+		Assert.Contains("ShowControlsOnStart\t0", File.ReadAllText(prefs));
+		string look = game.Look();
+		Assert.DoesNotContain("GroupHelpLabel", look);
+		Assert.Contains("label RegionControlQuestion:", look);
+
+		Assert.DoesNotContain("GroupHelpLabel", Game.Male("--prefs", prefs).Look());
+	}
+
+	[Fact]
+	public void J23_ExitYesQuitsAndSavesPrefsRateOpensTheUrl()
+	{
+		string prefs = NewPrefs();
+		Game game = Game.Main("--prefs", prefs).Do("click ExitButton");
+		Assert.Contains("label ExitQuestion: Do you want to quit?", game.Look());
+		File.Delete(prefs);
+		game.Do("click ExitYes");
+		Assert.True(game.Host.Quit);
+		Assert.Contains("ShowControlsOnStart\t1", File.ReadAllText(prefs));
+
+		game = Game.Main("--prefs", NewPrefs()).Do("click ExitButton", "click ExitRate");
+		Assert.Contains("OpenURL " + GAME.GetBuildType().GetRateURL() + "\nquit", game.Output.Replace("\r", ""));
+	}
+
+	[Fact]
+	public void J24_LinksOpenTheirUrls()
+	{
+		Game game = Game.Male("--prefs", NewPrefs()).Do("click Sidepanel$ABOUT", "wait 1");
+		game.Do("click FollowFacebook", "click FollowTwitter", "click FollowYoutube", "click FollowWebsite",
+			"click RateButton", "click iOSFreeBanner");
+		string[] urls = game.Output.Split('\n').Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8).Trim()).ToArray();
+		Assert.Equal(new[] {
+			"https://www.facebook.com/pages/ExampleVendor/000000000000000", "https://twitter.com/#!/ExampleVendor",
+			"http://www.youtube.com/ExampleVendor", "http://www.examplevendor.example/buy.html",
+			GAME.GetBuildType().GetRateURL(), "https://apps.example/app/full-version/id000000000" }, urls);
+	}
+
+	[Fact]
+	public void J25_SupportDialogAppearsAt120SecondsNotBefore()
+	{
+		Game game = Game.Main("--prefs", NewPrefs()).Do("wait 116");
+		Assert.DoesNotContain("SupportFreeAppText", game.Look());
+		game.Do("wait 4");
+		Assert.Contains("label SupportFreeAppText:", game.Look());
+
+		game.Do("click SupportFreeAppDialog/YES");
+		Assert.Contains("OpenURL " + GAME.GetBuildType().GetProURL(), game.Output);
+		Assert.DoesNotContain("SupportFreeAppText", game.Look());
+	}
+
+	[Fact]
+	public void J26_FeedbackReachesTheSiteWithHyphens()
+	{
+		Game game = Settings(NewPrefs());
+		int before;
+		lock (FeedbackSite.Received) {
+			before = FeedbackSite.Received.Count;
+		}
+		game.Do("type FeedbackInput = my arm", "click SendFeedbackButton", "wait 0.5");
+		Assert.Contains("input FeedbackInput: Feedback sent!", game.Look());
+		lock (FeedbackSite.Received) {
+			Assert.EndsWith("&message=my-arm", FeedbackSite.Received.Skip(before).Single());
+		}
+		game.Do("wait 4");
+		Assert.Contains("input FeedbackInput: Type here...", game.Look());
+
+		game.Do("type FeedbackInput = ", "click SendFeedbackButton");
+		Assert.Contains("input FeedbackInput: Please type something...", game.Look());
+	}
+
+	[Fact]
+	public void J27_FullscreenAndItsExitButtonEveryRound()
+	{
+		Game game = Settings(NewPrefs());
+		Assert.Equal(668f, Game.Find("HierarchyPanel").GetComponent<UIPanel>().clipRange.w);
+		for (int round = 0; round < 2; round++) {
+			game.Do("click FullscreenButton", "wait 1");
+			Assert.True(Screen.fullScreen);
+			Assert.Equal(800, Screen.width);
+			Assert.Contains("label ExitFullscreenButton: Exit fullscreen", game.Look());
+			game.Do("click ExitFullscreenButton", "wait 1");
+			Assert.False(Screen.fullScreen);
+			Assert.DoesNotContain("ExitFullscreenButton", game.Look());
+		}
+		// The clipping panels re-adjusted to the 600 pixels of the first resolution.
+		Assert.Equal(500f, Game.Find("HierarchyPanel").GetComponent<UIPanel>().clipRange.w);
+	}
+
+	[Fact]
+	public void J28_FpsLabels()
+	{
+		Game game = Settings(NewPrefs()).Do("click FPSCheckbox", "wait 1");
+		string look = game.Look();
+		Assert.Contains("label FPSCheckbox: Hide FPS [50.00]", look);
+		Assert.Contains("label FPSCounter: FPS [50.00]", look);
+		Assert.Contains("gui: 50", look);
+	}
+
+	[Fact]
+	public void J29_MenuChoicesStoredAndReadBackNewNameStoredAndMessaged()
+	{
+		Game game = new Game("--level", "Menu", "--prefs", NewPrefs());
+		game.Do("click Options", "choose Graphics = Fast", "choose Difficulty = Hard", "click Sounds", "click Back");
+		game.Do("level Menu", "wait 1");
+		string look = game.Look();
+		Assert.Contains("popup Graphics: Fast", look);
+		Assert.Contains("popup Difficulty: Hard", look);
+		Assert.Contains("checkbox Sounds: off", look);
+
+		game.Do("type Player Name = Ann", "submit Player Name", "wait 1");
+		Assert.Equal("Ann", PlayerPrefs.GetString("Player Name"));
+		Assert.Contains("label Message: Name change to: Ann", game.Look());
+		game.Do("click OK", "wait 1");
+		Assert.DoesNotContain("Name change", game.Look());
+	}
+
+	// The show-on-start checkboxes of the help window and the help tab keep each other in step,
+	// and a stored "0" turns the tab's checkbox off at start.
+	[Fact]
+	public void ShowOnStartCheckboxesKeepInStep()
+	{
+		string prefs = NewPrefs();
+		Game game = Game.Male("--prefs", prefs).Do("click Sidepanel$HELP", "wait 1", "click ShowOnStartCheckbox");
+		Assert.Equal("0", PlayerPrefs.GetString("ShowControlsOnStart"));
+		Assert.Contains("checkbox InfoShowOnStart: off", game.Look());
+
+		game = Game.Male("--prefs", prefs).Do("click Sidepanel$HELP", "wait 1");
+		Assert.Contains("checkbox ShowOnStartCheckbox: off", game.Look());
+	}
+
+	// Dialogs park off screen and come back: the exit dialog after NO; the support dialog's NO
+	// hides it without opening anything.
+	[Fact]
+	public void DialogsHideAndShowAgain()
+	{
+		Game game = Game.Main("--prefs", NewPrefs()).Do("click ExitButton", "click ExitNo");
+		Assert.DoesNotContain("ExitQuestion", game.Look());
+		game.Do("click ExitButton");
+		Assert.Contains("label ExitQuestion:", game.Look());
+
+		game.Do("click ExitNo", "wait 120", "click SupportFreeAppDialog/NO");
+		Assert.DoesNotContain("SupportFreeAppText", game.Look());
+		Assert.DoesNotContain("OpenURL", game.Output);
+		Assert.False(game.Host.Quit);
+	}
+}
