@@ -35,7 +35,10 @@ public class Host {
 		string prefs = Path.Combine(Path.GetTempPath(), "anatomy-prefs.txt");
 		string level = "Intro";
 
-		for (int i = 0; i + 1 < options.Length; i += 2) {
+		for (int i = 0; i < options.Length; i += 2) {
+			if (i + 1 == options.Length) {
+				throw new ArgumentException("no value for option " + options[i]);
+			}
 			string value = options[i + 1];
 			switch (options[i]) {
 			case "--build":
@@ -150,7 +153,12 @@ public class Host {
 			Application.LoadLevel(rest);
 			break;
 		case "wait":
-			Player.Wait(float.Parse(rest, CultureInfo.InvariantCulture));
+			float seconds;
+			if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+				Player.Wait(seconds);
+			} else {
+				output.WriteLine("usage: wait SECONDS");
+			}
 			break;
 		case "look":
 			output.Write(Look());
@@ -187,8 +195,16 @@ public class Host {
 			if (!OnScreen(go)) {
 				continue;
 			}
+			UIInput input = go.GetComponent<UIInput>();
+			UICheckbox checkbox = go.GetComponent<UICheckbox>();
+			UISlider slider = go.GetComponent<UISlider>();
+			UIPopupList popup = go.GetComponent<UIPopupList>();
+			UIWidget[] widgets = go.GetComponents<UIWidget>();
+			if (widgets.Length == 0 && input == null && checkbox == null && slider == null && popup == null) {
+				continue;
+			}
 			string name = PathOf(go, active);
-			foreach (UIWidget widget in go.GetComponents<UIWidget>()) {
+			foreach (UIWidget widget in widgets) {
 				if (!widget.enabled || widget.color.a <= 0f) {
 					continue;
 				}
@@ -198,19 +214,15 @@ public class Host {
 					look.AppendLine("sprite " + name + ": " + ((UISprite)widget).spriteName);
 				}
 			}
-			UIInput input = go.GetComponent<UIInput>();
 			if (input != null) {
 				look.AppendLine("input " + name + ": " + Flat(input.text));
 			}
-			UICheckbox checkbox = go.GetComponent<UICheckbox>();
 			if (checkbox != null) {
 				look.AppendLine("checkbox " + name + ": " + (checkbox.isChecked ? "on" : "off"));
 			}
-			UISlider slider = go.GetComponent<UISlider>();
 			if (slider != null) {
 				look.AppendLine("slider " + name + ": " + slider.sliderValue.ToString("0.00", CultureInfo.InvariantCulture));
 			}
-			UIPopupList popup = go.GetComponent<UIPopupList>();
 			if (popup != null) {
 				look.AppendLine("popup " + name + ": " + popup.selection);
 			}
@@ -353,7 +365,12 @@ public class Host {
 			output.WriteLine("no slider " + path);
 			return;
 		}
-		slider.sliderValue = float.Parse(value, CultureInfo.InvariantCulture);
+		float number;
+		if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) {
+			slider.sliderValue = number;
+		} else {
+			output.WriteLine("usage: slide PATH = VALUE");
+		}
 	}
 
 	/// <summary>

@@ -70,6 +70,7 @@ public class HControl : MonoBehaviour {
 		Messenger<string>.AddListener("SearchQuery", OnSearchQuery);
 		Messenger.AddListener("ExitSearch", OnExitSearch);
 		Messenger.AddListener("RecheckStateTextures", OnTextureStateRecheck);
+		Messenger.AddListener("RefreshColorScheme", RebuildHierarchy);
 	}
 	
 	void OnDisable() {
@@ -82,6 +83,7 @@ public class HControl : MonoBehaviour {
 		Messenger<string>.RemoveListener("SearchQuery", OnSearchQuery);
 		Messenger.RemoveListener("ExitSearch", OnExitSearch);
 		Messenger.RemoveListener("RecheckStateTextures", OnTextureStateRecheck);
+		Messenger.RemoveListener("RefreshColorScheme", RebuildHierarchy);
 	}
 	
 	void Start () {

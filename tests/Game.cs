@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // A game driven through the host, as a player would: commands in, what the player sees out.
@@ -12,6 +13,12 @@ public class Game
 	public Game(params string[] options)
 	{
 		Console.SetError(log);
+		// Each game starts with no stored prefs, unless the test names its own file.
+		if (Array.IndexOf(options, "--prefs") < 0) {
+			string prefs = Path.Combine(Path.GetTempPath(), "anatomy-test-prefs.txt");
+			File.Delete(prefs);
+			options = options.Concat(new[] { "--prefs", prefs }).ToArray();
+		}
 		Host = new Host(options, output);
 	}
 

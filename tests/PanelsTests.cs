@@ -28,7 +28,8 @@ public class PanelsTests
 
 		game.Do("pick Femur, L", "click Sidepanel$SETTINGS", "choose LanguageList = Serbian", "click Sidepanel$DATA", "wait 1");
 		Assert.Contains("label DataLabel: \\nFemur, L\\n\\nButna kost je najduza", game.Look());
-		Assert.Contains("label DataControlLabel: \\nFemur, L\\n\\nButna kost", game.Do("click Tab$Data", "wait 1").Look());
+		// The tab bar's DataControl reads its own dataPath (English here).
+		Assert.Contains("label DataControlLabel: \\nFemur, L\\n\\n" + FemurText, game.Do("click Tab$Data", "wait 1").Look());
 	}
 
 	[Fact]
@@ -64,9 +65,10 @@ public class PanelsTests
 			Assert.Equal(orientation.right, label.o);
 			Assert.Equal(-label.transform.Find("start").position.x, label.GetStartPos().x);
 		}
-		Assert.Equal(2, Game.Find("MicrolabelRoot").GetComponentsInChildren<MLControl>().Length);
+		Assert.Equal(2, Player.SceneObjects.Count(go => go.name == "Line"));
+		Assert.Equal(2, Player.SceneObjects.Count(go => go.name == "Circle"));
 		string look = game.Look();
-		Assert.Equal(2, look.Split('\n').Count(l => l.StartsWith("sprite MicrolabelHandle(Clone)")));
+		Assert.Equal(2, look.Split('\n').Count(l => l.EndsWith("MicrolabelHandle(Clone): microlabel_handle")));
 		Assert.Contains("part Femur, R: transparent", look);
 
 		look = game.Do("click MicrolabelHandle(Clone)").Look();
@@ -77,7 +79,7 @@ public class PanelsTests
 		// Close up the full labels replace the handles.
 		Camera.main.GetComponent<TBDragOrbit>().IdealDistance = 1f;
 		look = game.Do("wait 1").Look();
-		Assert.Contains("label MicrolabelText: Greater Trochanter", look);
+		Assert.Contains("MicrolabelText: Greater Trochanter", look);
 		Assert.DoesNotContain("MicrolabelHandle", look);
 	}
 
@@ -90,11 +92,13 @@ public class PanelsTests
 		string look = game.Do("click Sidepanel$HELP", "wait 1").Look();
 		Assert.Contains("label HelpLabel:", look);
 		Assert.DoesNotContain("DataLabel", look);
-		Assert.DoesNotContain("HelpLabel", game.Do("click Sidepanel$HELP", "wait 1").Look());
+		Assert.DoesNotContain("label HelpLabel:", game.Do("click Sidepanel$HELP", "wait 1").Look());
 		Assert.False(Sidepanel().SidepanelExpanded);
 		Assert.Equal(SidepanelButtonsControl.TabState.Idle, Sidepanel().tabState);
-		Assert.True(game.Do("swipe left Handle", "wait 1").Host != null && Sidepanel().SidepanelExpanded);
-		Assert.False(game.Do("swipe right Handle", "wait 1").Host != null && Sidepanel().SidepanelExpanded);
+		game.Do("swipe left Handle", "wait 1");
+		Assert.True(Sidepanel().SidepanelExpanded);
+		game.Do("swipe right Handle", "wait 1");
+		Assert.False(Sidepanel().SidepanelExpanded);
 
 		Assert.DoesNotContain("DataControlLabel", game.Look());
 		look = game.Do("click Tab$Data", "wait 1").Look();
@@ -159,14 +163,41 @@ public class PanelsTests
 			"choose LanguageList = Serbian", "wait 1");
 		Assert.Equal(DB.gameLanguage.Serbian, DB.Language);
 		Assert.Contains("label Sidepanel$HIERARCHY: HIJERARHIJA", game.Look());
-		Assert.Contains("label HLabel: Skeletni sistem", game.Do("click Sidepanel$HIERARCHY", "wait 1").Look());
+		Assert.Contains("HLabel: Skeletni sistem", game.Do("click Sidepanel$HIERARCHY", "wait 1").Look());
 		string look = game.Do("click _01$M_Skeletal System/HLabel", "wait 1").Look();
-		Assert.Contains("label HLabel: Kosti noge", look);
-		look = game.Do("click _5$Leg Bones/HLabel", "wait 1", "click 1$Femur, L/HLabel", "wait 1", "click Sidepanel$DATA", "wait 1").Look();
+		Assert.Contains("label _6$Leg Bones/HLabel: Kosti noge", look);
+		look = game.Do("click _6$Leg Bones/HLabel", "wait 1").Look();
+		Assert.Contains("HLabel: Butna kost, L", look);
+		look = game.Do("click 4$Femur, L/HLabel", "wait 1", "click Sidepanel$DATA", "wait 1").Look();
 		Assert.Equal("Femur, L", OSelection.currentSelection.name);
 		Assert.Contains("Butna kost je najduza", look);
 
 		look = game.Do("click Sidepanel$SETTINGS", "wait 1", "choose LanguageList = English", "wait 1").Look();
 		Assert.Contains("label Sidepanel$DATA: DATA", look);
+	}
+
+	[Fact]
+	public void TabBarIgnoresClicksWhileSlidingAndDataControlFollowsOnlyItsOpenDataTab()
+	{
+		Game game = Game.Male().Do("click Tab$Data", "click Tab$Settings", "wait 1");
+		Assert.Equal(TabButtonsControl.tab.Data, TabButtonsControl.currentTab);
+		UILabel data = Game.Find("DataControlLabel").GetComponent<UILabel>();
+		Assert.Contains("Femur, L", game.Do("pick Femur, L", "wait 1").Look());
+		Assert.StartsWith("\nFemur, L", data.text);
+		game.Do("click Tab$Data", "wait 1", "pick Tibia, L", "wait 1");
+		Assert.StartsWith("\nFemur, L", data.text);
+		game.Do("click Tab$Data", "wait 1");
+		Assert.StartsWith("\nTibia, L", data.text);
+	}
+
+	[Fact]
+	public void LabelsGoWithTheSelectionAndTheReset()
+	{
+		Game game = Game.Male().Do("pick Femur, L", "wait 1");
+		Assert.Contains("MicrolabelHandle(Clone)", game.Look());
+		Assert.DoesNotContain("MicrolabelHandle(Clone)", game.Do("pick Humerus, L", "wait 1").Look());
+		Assert.Contains("MicrolabelHandle(Clone)", game.Do("pick Femur, R", "wait 1").Look());
+		Assert.DoesNotContain("MicrolabelHandle(Clone)", game.Do("click ResetButton", "wait 1").Look());
+		Assert.Equal(0, Player.SceneObjects.Count(go => go.name == "Circle"));
 	}
 }

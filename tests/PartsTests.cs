@@ -213,4 +213,59 @@ public class PartsTests
 		Assert.True(orbit.assistedZoom);
 		Assert.Equal(1f, orbit.IdealDistance, 3);
 	}
+
+	[Fact]
+	public void GroupStateIsSolidOrHiddenOnlyWhenEveryPartIsAndTransparentForAnyMix()
+	{
+		Game.Male();
+		ObjectFSM fsm = Game.Find("GameManager").GetComponent<ObjectFSM>();
+		GameObject legs = Game.Find("Leg Bones");
+		Assert.Equal(OState.Solid, DB.GetGroupState(legs));
+		fsm.MakeHidden(Game.Find("Tibia, L"));
+		Assert.Equal(OState.Transparent, DB.GetGroupState(legs));
+		foreach (Renderer r in legs.GetComponentsInChildren<Renderer>()) {
+			fsm.MakeHidden(r.gameObject);
+		}
+		Assert.Equal(OState.Hidden, DB.GetGroupState(legs));
+		fsm.MakeTransparent(Game.Find("Femur, L"));
+		Assert.Equal(OState.Transparent, DB.GetGroupState(legs));
+		Assert.Equal(OState.Transparent, DB.GetGroupState(Game.Find("Skeletal System")));
+		Assert.Equal(OState.Solid, DB.GetGroupState(Game.Find("Skull")));
+		Assert.Equal(OState.Solid, DB.GetGroupState(Game.Find("Skeletal System - Labels")));
+	}
+
+	[Fact]
+	public void HighlightKeepsTransparencyInTheMetaStateAndLeavesTheMarkedPartAlone()
+	{
+		Game game = Game.Male().Do("click _01$M_Skeletal System/HLabel", "wait 1", "click _5$Arm Bones/HLabel", "wait 1", "click ElementsGrid/6$Radius, L/HButton");
+		Assert.Equal(Yellow, Part(game.Do("hover Radius, L").Look(), "Radius, L"));
+		Assert.Equal(OState.Transparent, DB.GetObjectMetaState(T("Radius, L")));
+		Assert.StartsWith("transparent", Part(game.Do("hover none").Look(), "Radius, L"));
+		Assert.Equal(OState.Transparent, DB.GetObjectState(T("Radius, L")));
+		Assert.Equal(OState.None, DB.GetObjectMetaState(T("Radius, L")));
+
+		game.Do("click ElementsGrid/4$Humerus, L/HLabel", "wait 0.3", "hover Humerus, L", "wait 0.2");
+		Assert.True(DB.IsObjectMarked(T("Humerus, L")));
+		Assert.Equal(OState.Solid, DB.GetObjectMetaState(T("Humerus, L")));
+		Assert.NotEqual(Yellow, Part(game.Look(), "Humerus, L"));
+
+		string look = game.Do("hover none", "click ElementsGrid/5$Humerus, R/HLabel", "wait 0.2").Look();
+		Assert.False(DB.IsObjectMarked(T("Humerus, L")));
+		Assert.Equal(OState.None, DB.GetObjectMetaState(T("Humerus, L")));
+		Assert.Equal(OState.Solid, DB.GetObjectState(T("Humerus, L")));
+		Assert.Equal(Bone, Part(look, "Humerus, L"));
+	}
+
+	[Fact]
+	public void HiddenPartsStayHiddenWhenTheRadiusGrowsOrIsolationEnds()
+	{
+		Game game = Game.Male().Do("click ToolsButton", "wait 1", "click HideObjectTool", "pick Mandible", "click HideObjectTool", "pick Cranium", "hover none");
+		Assert.Contains("selection: Cranium", game.Look());
+		foreach (string command in new[] { "slide RegionSlider = 0.15", "slide RegionSlider = 1", "click IsolateButton", "click IsolateButton" }) {
+			string look = game.Do(command, "wait 0.1").Look();
+			Assert.StartsWith("hidden", Part(look, "Mandible"));
+			Assert.StartsWith("shown", Part(look, "Cranium"));
+		}
+		Assert.Equal(Bone, Part(game.Look(), "Tibia, R"));
+	}
 }

@@ -43,7 +43,7 @@ public class SystemsTests
 		Assert.True(DB.IsSystemLoaded("M_Muscular System"));
 		Assert.Equal(2, DB.systemsLoaded);
 		Assert.Contains("part Frontalis: shown", look);
-		Assert.Contains("sprite HButton: SolidState\nlabel HLabel: Muscular System", look.Replace("\r", ""));
+		Assert.Contains("sprite " + Muscular + "HButton: SolidState", look);
 		Assert.Contains("LoadCountWarningText", look);
 		Assert.DoesNotContain("LoadCountWarningText", game.Do("click LoadCountWarningOK").Look());
 
@@ -52,11 +52,11 @@ public class SystemsTests
 		Assert.Equal(0, Registered("M_Muscular System"));
 		Assert.Equal(1, DB.systemsLoaded);
 		Assert.DoesNotContain("part Frontalis", look);
-		Assert.Contains("sprite HButton: HiddenState\nlabel HLabel: Muscular System", look.Replace("\r", ""));
+		Assert.Contains("sprite " + Muscular + "HButton: HiddenState", look);
 
 		game = Game.Male("--build", "windowsFree");
 		look = game.Do("click " + Muscular + "HLabel", "wait 3").Look();
-		Assert.Contains("label HLabel: [PRO] Muscular System", look);
+		Assert.Contains("HLabel: [PRO] Muscular System", look);
 		Assert.Contains("label GoProYes: YES", look);
 		Assert.False(DB.IsSystemLoaded("M_Muscular System") || DB.IsSystemLoading("M_Muscular System"));
 		Assert.Contains("OpenURL ", game.Do("click GoProYes").Output);
@@ -77,18 +77,18 @@ public class SystemsTests
 	{
 		Game game = Game.Male();
 		DB.SetObjectState(Game.Find("Cranium").transform, OState.Hidden);
-		string look = game.Do("click _01$M_Skeletal System/HLabel", "wait 1").Look().Replace("\r", "");
-		Assert.Contains("sprite HButton: TransparentState\nlabel HLabel: Skull", look);
-		Assert.Contains("sprite HButton: SolidState\nlabel HLabel: Spine", look);
+		string look = game.Do("click _01$M_Skeletal System/HLabel", "wait 1").Look();
+		Assert.Contains("sprite _3$Skull/HButton: TransparentState", look);
+		Assert.Contains("sprite _4$Spine/HButton: SolidState", look);
 
-		look = game.Do("click _3$Skull/HLabel", "wait 1").Look().Replace("\r", "");
-		Assert.Contains("sprite HButton: HiddenState\nlabel HLabel: Cranium", look);
-		Assert.Contains("sprite HButton: SolidState\nlabel HLabel: Mandible", look);
-		Assert.DoesNotContain("label HLabel: Spine", look);
+		look = game.Do("click _3$Skull/HLabel", "wait 1").Look();
+		Assert.Contains("$Cranium/HButton: HiddenState", look);
+		Assert.Contains("$Mandible/HButton: SolidState", look);
+		Assert.DoesNotContain("Spine/HLabel", look);
 
 		look = game.Do("click _1$Human Body/HLabel", "wait 1").Look();
-		Assert.Contains("label HLabel: Switch to FEMALE", look);
-		Assert.DoesNotContain("label HLabel: Skull", look);
+		Assert.Contains("HLabel: Switch to FEMALE", look);
+		Assert.DoesNotContain("Skull/HLabel", look);
 	}
 
 	[Fact]
@@ -96,9 +96,9 @@ public class SystemsTests
 	{
 		Game game = Game.Male().Do("click _01$M_Skeletal System/HLabel", "wait 1");
 		string look = game.Do("type HierarchySearchInput = FEM", "wait 1").Look();
-		Assert.Contains("label HLabel: Femur, L", look);
-		Assert.Contains("label HLabel: Femur, R", look);
-		Assert.DoesNotContain("label HLabel: Cranium", look);
+		Assert.Contains("HLabel: Femur, L", look);
+		Assert.Contains("HLabel: Femur, R", look);
+		Assert.DoesNotContain("HLabel: Cranium", look);
 
 		game.Do("click 1$Femur, L/HLabel", "wait 1");
 		Assert.Equal("Femur, L", OSelection.currentSelection.name);
