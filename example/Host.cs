@@ -92,8 +92,10 @@ public class Host {
 	}
 
 	/// <summary>
-	/// Echoes the command ("> line"), carries it out, then runs one frame. Does nothing once the
-	/// game has quit.
+	/// Echoes the command ("> line"), carries it out, then runs one frame. The player's input
+	/// (click, press, release, type, submit, choose, slide, swipe, send) is delivered inside that
+	/// frame, before Update, as the player's input is, so what it destroys is gone by the next
+	/// frame. Does nothing once the game has quit.
 	/// </summary>
 	public void Run(string line) {
 		if (Quit) {
@@ -105,6 +107,21 @@ public class Host {
 		string command = space < 0 ? line : line.Substring(0, space);
 		string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
 
+		if (Array.IndexOf(InputCommands, command) >= 0) {
+			Player.Frame(delegate { Execute(command, rest); });
+			CheckQuit();
+		} else {
+			Execute(command, rest);
+			if (!CheckQuit()) {
+				Player.Frame();
+				CheckQuit();
+			}
+		}
+	}
+
+	private static readonly string[] InputCommands = { "click", "press", "release", "type", "submit", "choose", "slide", "swipe", "send" };
+
+	private void Execute(string command, string rest) {
 		switch (command) {
 		case "":
 			break;
@@ -169,11 +186,6 @@ public class Host {
 		default:
 			output.WriteLine("unknown command " + command);
 			break;
-		}
-
-		if (!CheckQuit()) {
-			Player.Frame();
-			CheckQuit();
 		}
 	}
 

@@ -10,9 +10,9 @@ public class Solid : MonoBehaviour, IRemovable {
 		renderer.enabled = true;
 		gameObject.layer = 0;
 		renderer.material.shader = Shader.Find("Diffuse");
-		// c is a copy and is never written back, so the material's alpha is unchanged.
 		Color c = renderer.material.color;
 		c.a = 1f;
+		renderer.material.color = c;
 		DB.SetObjectState(transform, OState.Solid);
 	}
 	

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Switches to the transparent shader and stores 0.2 alpha in the DB colour only; the material
-/// colour is not set here.
+/// Switches to the transparent shader and shows and stores 0.2 alpha in the colour.
 /// </summary>
 public class Transparent : MonoBehaviour, IRemovable {
 
@@ -11,6 +10,7 @@ public class Transparent : MonoBehaviour, IRemovable {
 		Color c = DB.GetObjectColor(transform);
 		c.a = 0.2f;
 		DB.SetObjectColor(transform, c);
+		renderer.material.color = c;
 		DB.SetObjectState(transform, OState.Transparent);
 		Debug.Log("Transparent :: Init() -> state: " + DB.GetObjectState(transform).ToString());
 	}

@@ -215,6 +215,34 @@ public class PartsTests
 	}
 
 	[Fact]
+	public void RemovableLooksHideSolidTransparentAndHighlight()
+	{
+		Game game = Game.Male();
+		GameObject femur = Game.Find("Femur, L");
+		femur.AddComponent<Hide>().Init();
+		Assert.StartsWith("hidden", Part(game.Look(), "Femur, L"));
+		Assert.Equal(OState.Hidden, DB.GetObjectState(femur.transform));
+
+		femur.AddComponent<Transparent>().Init();
+		femur.AddComponent<Solid>().Init();
+		Assert.Equal(Bone, Part(game.Look(), "Femur, L"));
+		femur.AddComponent<Transparent>().Init();
+		Assert.Equal("transparent (0.93, 0.89, 0.80, 0.20)", Part(game.Look(), "Femur, L"));
+		Assert.Equal(OState.Transparent, DB.GetObjectState(femur.transform));
+
+		Highlight highlight = femur.AddComponent<Highlight>();
+		highlight.Init();
+		Assert.NotEqual(DB.GetObjectColor(femur.transform), femur.renderer.material.color);
+		highlight.Remove();
+		Assert.Equal(DB.GetObjectColor(femur.transform), femur.renderer.material.color);
+		foreach (IRemovable look in femur.GetComponents<MonoBehaviour>().OfType<IRemovable>().ToList()) {
+			look.Remove();
+		}
+		game.Do("wait 0.1");
+		Assert.Empty(femur.GetComponents<MonoBehaviour>().OfType<IRemovable>());
+	}
+
+	[Fact]
 	public void GroupStateIsSolidOrHiddenOnlyWhenEveryPartIsAndTransparentForAnyMix()
 	{
 		Game.Male();

@@ -63,6 +63,18 @@ public class SystemsTests
 	}
 
 	[Fact]
+	public void AutoloadRequestsTheSkeletonAndTheSystemListFollows()
+	{
+		Game game = Game.Main();
+		Game.Component<Autoload>().gameObject.active = true;
+		game.Do("wait 3");
+		Assert.True(DB.IsSystemLoaded("M_Skeletal System"));
+		Transform rows = Game.Component<SystemsControl>().availableSystemsGrid.transform;
+		Assert.Equal("SolidState", rows.Find("_1$M_Skeletal System").GetComponentInChildren<UISprite>().spriteName);
+		Assert.Equal("HiddenState", rows.Find("_3$M_Muscular System").GetComponentInChildren<UISprite>().spriteName);
+	}
+
+	[Fact]
 	public void J5_SwitchingGenderUnloadsAllAndBringsTheSelectorBack()
 	{
 		string look = Game.Male().Do("click _9999$ChangeGenderButton/HLabel", "wait 1").Look();
@@ -147,22 +159,6 @@ public class SystemsTests
 		Game.Main("--build", "windowsFree");
 		Assert.True(DB.IsSystemAvailable("M_Skeletal System"));
 		Assert.False(DB.IsSystemAvailable("M_Muscular System"));
-	}
-
-	[Fact]
-	public void GroupStateIsSolidOrHiddenOnlyWhenAllAreElseTransparent()
-	{
-		Game.Male();
-		GameObject skull = Game.Find("Skull");
-		Transform cranium = Game.Find("Cranium").transform, mandible = Game.Find("Mandible").transform;
-		Assert.Equal(OState.Solid, DB.GetGroupState(skull));
-		DB.SetObjectState(cranium, OState.Hidden);
-		Assert.Equal(OState.Transparent, DB.GetGroupState(skull));
-		DB.SetObjectState(mandible, OState.Hidden);
-		Assert.Equal(OState.Hidden, DB.GetGroupState(skull));
-		DB.SetObjectState(mandible, OState.Transparent);
-		Assert.Equal(OState.Transparent, DB.GetGroupState(skull));
-		Assert.Equal(OState.Solid, DB.GetGroupState(Game.Find("Skeletal System - Labels")));
 	}
 
 	[Fact]

@@ -75,13 +75,14 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Time.timeScale = 1;
 			Time.deltaTime = frameTime;
-			Input.Clear();
+			Input.SetMouse(Vector3.zero, false, false);
 			GUI.labels.Clear();
 			PlayerPrefs.Clear();
 			Application.isQuitting = false;
 		}
 
-		public static void Frame()
+		// The host's input, when given, is delivered after the Start pass and before Update.
+		public static void Frame(Action input = null)
 		{
 			Time.frameCount++;
 			Time.deltaTime = frameTime * Time.timeScale;
@@ -99,6 +100,7 @@ namespace UnityEngine
 				IEnumerator routine = Call(b, "Start") as IEnumerator;
 				if (routine != null) StartRoutine(b, routine);
 			}
+			if (input != null) input();
 			CallStarted("Update");
 			foreach (Coroutine c in routines.ToArray()) if (!c.done && Ready(c)) Step(c);
 			CallStarted("LateUpdate");
