@@ -8,9 +8,10 @@ public class HostTests
 	[Fact]
 	public void IntroFillsItsSliderThenLoadsMainWithTheGenderSelector()
 	{
-		Game game = new Game().Do("wait 2.02");
+		Game game = new Game().Do("wait 2");
 		Assert.NotNull(Game.Find("Intro"));
 		Assert.Null(Game.Find("GAME"));
+		Assert.InRange(Game.Find("Intro/Progress Bar").GetComponent<UISlider>().sliderValue, 0.3f, 0.99f);
 
 		game.Do("wait 1");
 		Assert.Null(Game.Find("Intro"));
