@@ -383,8 +383,11 @@ public static class MainLevel {
 			buttonList.Add(button);
 		}
 
-		GameObject sidepanel = Obj(root, "Sidepanel", 300f, 0f);
-		sidepanel.AddComponent<Animation>();
+		// The panel starts hidden, parked off screen until it slides out.
+		GameObject sidepanel = Obj(root, "Sidepanel", -1000f, 0f);
+		Animation slide = sidepanel.AddComponent<Animation>();
+		slide.clipEnds["ShowSidepanel"] = new Vector3(300f, 0f, 0f);
+		slide.clipEnds["HideSidepanel"] = sidepanel.transform.localPosition;
 		UISprite background = Sprite(sidepanel, "SidepanelBackground", 0f, 0f, "sidepanel_background");
 		background.gameObject.AddComponent<SidepanelBackgroundColorScheme>();
 

@@ -25,7 +25,7 @@ public class HostTests
 	[Fact]
 	public void TheSceneFollowsTheBuildType()
 	{
-		Game desktop = Game.Male("--build", "windowsFree");
+		Game desktop = Game.Male("--build", "windowsFree").Do("click Sidepanel$HIERARCHY", "wait 1");
 		Assert.Equal("WindowsFree", GAME.GetBuildType().GetBuildName());
 		Assert.NotNull(Game.Find("ExitButton"));
 		Assert.Null(Game.Find("RegionIncrease"));

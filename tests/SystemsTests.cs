@@ -8,6 +8,9 @@ public class SystemsTests
 {
 	const string Muscular = "_03$M_Muscular System/";
 
+	// The side panel, with the hierarchy tab, slides out.
+	static readonly string[] OpenHierarchy = { "click Sidepanel$HIERARCHY", "wait 1" };
+
 	static int Registered(string system)
 	{
 		return DB.I.aSystems[DB.I.index[system]].systemObjectData.Count;
@@ -37,7 +40,7 @@ public class SystemsTests
 	public void J4_SystemListLoadsAndUnloadsWarnsPastTheCountAndKeepsProLocked()
 	{
 		// With the count at 1 the second system is past it, as a fourth is with the default 3.
-		Game game = Game.Male();
+		Game game = Game.Male().Do(OpenHierarchy);
 		DB.systemsLoadCountWarning = 1;
 		string look = game.Do("click " + Muscular + "HLabel", "wait 3").Look();
 		Assert.True(DB.IsSystemLoaded("M_Muscular System"));
@@ -54,7 +57,7 @@ public class SystemsTests
 		Assert.DoesNotContain("part Frontalis", look);
 		Assert.Contains("sprite " + Muscular + "HButton: HiddenState", look);
 
-		game = Game.Male("--build", "windowsFree");
+		game = Game.Male("--build", "windowsFree").Do(OpenHierarchy);
 		look = game.Do("click " + Muscular + "HLabel", "wait 3").Look();
 		Assert.Contains("HLabel: [PRO] Muscular System", look);
 		Assert.Contains("label GoProYes: YES", look);
@@ -87,7 +90,7 @@ public class SystemsTests
 	[Fact]
 	public void J6_HierarchyBrowsesSystemGroupPartAndBack()
 	{
-		Game game = Game.Male();
+		Game game = Game.Male().Do(OpenHierarchy);
 		DB.SetObjectState(Game.Find("Cranium").transform, OState.Hidden);
 		string look = game.Do("click _01$M_Skeletal System/HLabel", "wait 1").Look();
 		Assert.Contains("sprite _3$Skull/HButton: TransparentState", look);
@@ -106,7 +109,7 @@ public class SystemsTests
 	[Fact]
 	public void J11_SearchListsMatchesAndSelectsOne()
 	{
-		Game game = Game.Male().Do("click _01$M_Skeletal System/HLabel", "wait 1");
+		Game game = Game.Male().Do(OpenHierarchy).Do("click _01$M_Skeletal System/HLabel", "wait 1");
 		string look = game.Do("type HierarchySearchInput = FEM", "wait 1").Look();
 		Assert.Contains("HLabel: Femur, L", look);
 		Assert.Contains("HLabel: Femur, R", look);
