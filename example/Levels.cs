@@ -23,6 +23,8 @@ public static class Levels {
 	/// the info message.
 	/// </summary>
 	public static void Menu() {
+		// Saves the menu's choices when the player quits.
+		new GameObject("GameController").AddComponent<GameController>();
 		GameObject root = new GameObject("UI Root (2D)");
 		root.AddComponent<UIRoot>();
 
