@@ -1,5 +1,4 @@
 // Stand-in for the UI package's helper functions used by the scripts.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class NGUITools
@@ -9,9 +8,7 @@ public static class NGUITools
 	public static void SetActive(GameObject go, bool state)
 	{
 		if (state) go.active = true;
-		List<Transform> children = new List<Transform>();
-		foreach (Transform child in go.transform) children.Add(child);
-		foreach (Transform child in children)
+		foreach (Transform child in go.transform)
 		{
 			SetActive(child.gameObject, state);
 		}
@@ -27,7 +24,6 @@ public static class NGUITools
 			Transform t = go.transform;
 			t.parent = parent.transform;
 			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
 			t.localScale = Vector3.one;
 			go.layer = parent.layer;
 		}

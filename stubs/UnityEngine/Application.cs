@@ -35,7 +35,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
 		public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
 	}
@@ -107,8 +106,7 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { string v; return values.TryGetValue(key, out v) ? v : defaultValue; }
+		public static string GetString(string key) { string v; return values.TryGetValue(key, out v) ? v : ""; }
 		public static void SetString(string key, string value) { values[key] = value; }
 
 		public static void Save()

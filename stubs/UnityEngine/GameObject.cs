@@ -28,13 +28,11 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return tagName; } set { tagName = value; } }
 		public int layer { get; set; }
-		public bool CompareTag(string tag) { return tagName == tag; }
 
 		// Prefabs (and their children) are not in the scene.
 		internal bool InScene { get { return !destroyed && !dying && !t.root.gameObject.prefab; } }
 		internal bool Live { get { return InScene && activeInHierarchy; } }
 
-		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy { get { return selfActive && (t.parent == null || t.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
@@ -119,7 +117,6 @@ namespace UnityEngine
 		// a method without parameters is called even when a value is given.
 		public void SendMessage(string methodName) { Send(methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Send(methodName, value, true); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(methodName, value, true); }
 
 		void Send(string methodName, object value, bool hasValue)
 		{
@@ -169,6 +166,4 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's math types: Vector2/3/4, Quaternion, Color, Rect, Bounds, Ray, Mathf
+// Stand-in for the engine's math types: Vector2/3/4, Color, Rect, Bounds, Ray, Mathf
 // and Random.
 using System;
 
@@ -49,13 +49,6 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
-	// Kept as data; nothing is rotated.
-	public struct Quaternion
-	{
-		public float x, y, z, w;
-		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
-	}
-
 	public struct Color
 	{
 		public float r, g, b, a;
@@ -63,7 +56,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color Lerp(Color a, Color b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -137,7 +129,6 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public static class Mathf

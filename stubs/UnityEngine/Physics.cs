@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
@@ -20,8 +19,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
@@ -66,7 +63,7 @@ namespace UnityEngine
 			foreach (GameObject go in Player.all.ToArray())
 				if (go.Live)
 					foreach (Component c in go.components)
-						if (c is Collider && !c.destroyed && ((Collider)c).enabled) list.Add((Collider)c);
+						if (c is Collider && !c.destroyed) list.Add((Collider)c);
 			return list;
 		}
 
@@ -83,7 +80,7 @@ namespace UnityEngine
 				if (b.Contains(ray.origin) || !b.IntersectRay(ray, out d) || d > best) continue;
 				if (hitInfo.collider != null && d == best) continue;
 				best = d;
-				hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d), distance = d };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return hitInfo.collider != null;
 		}

@@ -72,9 +72,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
-
 		// Focal length in pixels.
 		float Focal { get { return Screen.height * 0.5f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
 
@@ -106,7 +103,7 @@ namespace UnityEngine
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
+		public int width, height;
 	}
 
 	public static class Screen
@@ -120,10 +117,10 @@ namespace UnityEngine
 			get
 			{
 				return new Resolution[] {
-					new Resolution { width = 800, height = 600, refreshRate = 60 },
-					new Resolution { width = 1024, height = 768, refreshRate = 60 },
-					new Resolution { width = 1280, height = 720, refreshRate = 60 },
-					new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
+					new Resolution { width = 800, height = 600 },
+					new Resolution { width = 1024, height = 768 },
+					new Resolution { width = 1280, height = 720 },
+					new Resolution { width = 1920, height = 1080 } };
 			}
 		}
 

@@ -1,6 +1,6 @@
 // Stand-in for the line-drawing package's VectorLine: a named set of points with a colour,
 // material and width, and a GameObject (vectorObject) that stands for the drawn line.
-// Nothing is rendered, so Draw and Draw3D have nothing to do. The scripts import its namespace.
+// Nothing is rendered, so Draw3D has nothing to do. The scripts import its namespace.
 using UnityEngine;
 
 namespace Vectrosity
@@ -27,17 +27,13 @@ namespace Vectrosity
 		// A line through the points drawn on the screen plane.
 		public static VectorLine SetLine(Color color, params Vector3[] points)
 		{
-			VectorLine line = new VectorLine("Line", points, color, null, 1f);
-			line.Draw();
-			return line;
+			return new VectorLine("Line", points, color, null, 1f);
 		}
 
 		// A line through the points drawn in the world.
 		public static VectorLine SetLine3D(Color color, params Vector3[] points)
 		{
-			VectorLine line = new VectorLine("Line", points, color, null, 1f);
-			line.Draw3D();
-			return line;
+			return new VectorLine("Line", points, color, null, 1f);
 		}
 
 		// Puts the points on a ring of the given radius round origin, square to up; the last point
@@ -53,10 +49,6 @@ namespace Vectrosity
 				float angle = segments > 0 ? 2f * Mathf.PI * i / segments : 0f;
 				points[i] = origin + (side * Mathf.Cos(angle) + other * Mathf.Sin(angle)) * radius;
 			}
-		}
-
-		public void Draw()
-		{
 		}
 
 		public void Draw3D()
