@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The dialogs, links, settings and the menu, played through the host (J22-J29), then the rules
-// they rest on. Each game keeps its preferences in a new file of its own.
+// they rest on. Each game starts with no stored preferences.
 public class DialogsTests
 {
 	private static string NewPrefs()
@@ -14,9 +14,9 @@ public class DialogsTests
 		return file;
 	}
 
-	private static Game Settings(string prefs)
+	private static Game Settings()
 	{
-		return Game.Male("--prefs", prefs).Do("click Sidepanel$SETTINGS", "wait 1");
+		return Game.Male().Do("click Sidepanel$SETTINGS", "wait 1");
 	}
 
 	[Fact]
@@ -46,14 +46,14 @@ public class DialogsTests
 		Assert.True(game.Host.Quit);
 		Assert.Contains("ShowControlsOnStart\t1", File.ReadAllText(prefs));
 
-		game = Game.Main("--prefs", NewPrefs()).Do("click ExitButton", "click ExitRate");
+		game = Game.Main().Do("click ExitButton", "click ExitRate");
 		Assert.Contains("OpenURL " + GAME.GetBuildType().GetRateURL() + "\nquit", game.Output.Replace("\r", ""));
 	}
 
 	[Fact]
 	public void J24_LinksOpenTheirUrls()
 	{
-		Game game = Game.Male("--prefs", NewPrefs()).Do("click Sidepanel$ABOUT", "wait 1");
+		Game game = Game.Male().Do("click Sidepanel$ABOUT", "wait 1");
 		game.Do("click FollowFacebook", "click FollowTwitter", "click FollowYoutube", "click FollowWebsite",
 			"click RateButton", "click iOSFreeBanner");
 		string[] urls = game.Output.Split('\n').Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8).Trim()).ToArray();
@@ -66,7 +66,7 @@ public class DialogsTests
 	[Fact]
 	public void J25_SupportDialogAppearsAt120SecondsNotBefore()
 	{
-		Game game = Game.Main("--prefs", NewPrefs()).Do("wait 116");
+		Game game = Game.Main().Do("wait 116");
 		Assert.DoesNotContain("SupportFreeAppText", game.Look());
 		game.Do("wait 4");
 		Assert.Contains("label SupportFreeAppText:", game.Look());
@@ -79,7 +79,7 @@ public class DialogsTests
 	[Fact]
 	public void J26_FeedbackReachesTheSiteWithHyphens()
 	{
-		Game game = Settings(NewPrefs());
+		Game game = Settings();
 		int before;
 		lock (FeedbackSite.Received) {
 			before = FeedbackSite.Received.Count;
@@ -99,7 +99,7 @@ public class DialogsTests
 	[Fact]
 	public void J27_FullscreenAndItsExitButtonEveryRound()
 	{
-		Game game = Settings(NewPrefs());
+		Game game = Settings();
 		Assert.Equal(668f, Game.Find("HierarchyPanel").GetComponent<UIPanel>().clipRange.w);
 		for (int round = 0; round < 2; round++) {
 			game.Do("click FullscreenButton", "wait 1");
@@ -117,7 +117,7 @@ public class DialogsTests
 	[Fact]
 	public void J28_FpsLabels()
 	{
-		Game game = Settings(NewPrefs()).Do("click FPSCheckbox", "wait 1");
+		Game game = Settings().Do("click FPSCheckbox", "wait 1");
 		string look = game.Look();
 		Assert.Contains("label FPSCheckbox: Hide FPS [50.00]", look);
 		Assert.Contains("label FPSCounter: FPS [50.00]", look);
@@ -127,7 +127,7 @@ public class DialogsTests
 	[Fact]
 	public void J29_MenuChoicesStoredAndReadBackNewNameStoredAndMessaged()
 	{
-		Game game = new Game("--level", "Menu", "--prefs", NewPrefs());
+		Game game = new Game("--level", "Menu");
 		game.Do("click Options", "choose Graphics = Fast", "choose Difficulty = Hard", "click Sounds", "click Back");
 		game.Do("level Menu", "wait 1");
 		string look = game.Look();
@@ -161,7 +161,7 @@ public class DialogsTests
 	[Fact]
 	public void DialogsHideAndShowAgain()
 	{
-		Game game = Game.Main("--prefs", NewPrefs()).Do("click ExitButton", "click ExitNo");
+		Game game = Game.Main().Do("click ExitButton", "click ExitNo");
 		Assert.DoesNotContain("ExitQuestion", game.Look());
 		game.Do("click ExitButton");
 		Assert.Contains("label ExitQuestion:", game.Look());
