@@ -22,9 +22,21 @@ public class Host {
 	private readonly GAME.gameBuild build = GAME.gameBuild.windowsPro;
 
 	/// <summary>
+	/// The builds GAME.Awake gives a build type.
+	/// </summary>
+	private static readonly GAME.gameBuild[] Builds = {
+		GAME.gameBuild.ANDROID_PRO, GAME.gameBuild.ANDROID_FREE, GAME.gameBuild.androidOLPCLite, GAME.gameBuild.androidOLPCFull,
+		GAME.gameBuild.iOSFree, GAME.gameBuild.iOSPro, GAME.gameBuild.iOSMalePro, GAME.gameBuild.iOSProSkeletal,
+		GAME.gameBuild.iOSProMuscular, GAME.gameBuild.windowsFree, GAME.gameBuild.windowsPro, GAME.gameBuild.chromeFree,
+		GAME.gameBuild.webFree
+	};
+
+	/// <summary>
 	/// Options: --build NAME (GAME.gameBuild, default windowsPro), --screen WIDTHxHEIGHT (default
 	/// 1024x768), --platform NAME (RuntimePlatform, default WindowsPlayer), --prefs FILE (default
-	/// anatomy-prefs.txt in the temp folder), --level NAME (the first level, default Intro).
+	/// anatomy-prefs.txt in the temp folder), --level NAME (the first level, default Intro),
+	/// --gender-selector on|off (the Main scene with the gender selector, or without it and with
+	/// Autoload; default on). A wrong option is answered with a line and left at its default.
 	/// Starts a new game: the scene, the clock and the game's statics are reset, the first level is
 	/// loaded and its first frame run.
 	/// </summary>
@@ -34,23 +46,35 @@ public class Host {
 		RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
 		string prefs = Path.Combine(Path.GetTempPath(), "anatomy-prefs.txt");
 		string level = "Intro";
+		bool genderSelector = true;
 
 		for (int i = 0; i < options.Length; i += 2) {
 			if (i + 1 == options.Length) {
-				throw new ArgumentException("no value for option " + options[i]);
+				output.WriteLine("no value for option " + options[i]);
+				break;
 			}
 			string value = options[i + 1];
 			switch (options[i]) {
 			case "--build":
-				build = (GAME.gameBuild)Enum.Parse(typeof(GAME.gameBuild), value);
+				if (!Enum.TryParse(value, out build) || Array.IndexOf(Builds, build) < 0) {
+					build = GAME.gameBuild.windowsPro;
+					output.WriteLine("usage: --build NAME (" + string.Join(", ", Builds) + ")");
+				}
 				break;
 			case "--screen":
 				string[] size = value.Split('x');
-				width = int.Parse(size[0], CultureInfo.InvariantCulture);
-				height = int.Parse(size[1], CultureInfo.InvariantCulture);
+				if (size.Length != 2 || !int.TryParse(size[0], NumberStyles.None, CultureInfo.InvariantCulture, out width)
+					|| !int.TryParse(size[1], NumberStyles.None, CultureInfo.InvariantCulture, out height) || width == 0 || height == 0) {
+					width = 1024;
+					height = 768;
+					output.WriteLine("usage: --screen WIDTHxHEIGHT");
+				}
 				break;
 			case "--platform":
-				platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), value);
+				if (!Enum.TryParse(value, out platform) || !Enum.IsDefined(typeof(RuntimePlatform), platform)) {
+					platform = RuntimePlatform.WindowsPlayer;
+					output.WriteLine("usage: --platform NAME (a RuntimePlatform name)");
+				}
 				break;
 			case "--prefs":
 				prefs = value;
@@ -58,8 +82,15 @@ public class Host {
 			case "--level":
 				level = value;
 				break;
+			case "--gender-selector":
+				if (value != "on" && value != "off") {
+					output.WriteLine("usage: --gender-selector on|off");
+				}
+				genderSelector = value != "off";
+				break;
 			default:
-				throw new ArgumentException("unknown option " + options[i]);
+				output.WriteLine("unknown option " + options[i]);
+				break;
 			}
 		}
 
@@ -78,7 +109,7 @@ public class Host {
 
 		GAME.gameBuild chosen = build;
 		Player.RegisterLevel("Intro", Levels.Intro);
-		Player.RegisterLevel("Main", delegate { MainLevel.Build(chosen); });
+		Player.RegisterLevel("Main", delegate { MainLevel.Build(chosen, genderSelector); });
 		Player.RegisterLevel("Menu", Levels.Menu);
 		foreach (string gender in new string[] { "Male", "Female" }) {
 			Player.RegisterLevel("Systems/" + gender + "/Skeletal System", Levels.SkeletalSystem);
@@ -116,6 +147,16 @@ public class Host {
 				Player.Frame();
 				CheckQuit();
 			}
+		}
+	}
+
+	/// <summary>
+	/// The end of the player's input is the window closing: the game quits as it does then.
+	/// </summary>
+	public void Close() {
+		if (!Quit) {
+			Application.Quit();
+			CheckQuit();
 		}
 	}
 
@@ -296,6 +337,10 @@ public class Host {
 	/// "PATH = VALUE" split at the first " = ".
 	/// </summary>
 	private bool Split(string rest, out string path, out string value) {
+		// The line comes trimmed, so an empty value leaves "PATH =".
+		if (rest.EndsWith(" =", StringComparison.Ordinal)) {
+			rest += " ";
+		}
 		int at = rest.IndexOf(" = ", StringComparison.Ordinal);
 		if (at < 0) {
 			path = rest;
@@ -391,7 +436,7 @@ public class Host {
 	/// </summary>
 	private void Pick(string path, int clicks) {
 		GameObject go = Find(path);
-		if (go == null) {
+		if (go == null || NoMainCamera()) {
 			return;
 		}
 		Vector3 point = Camera.main.WorldToScreenPoint(Center(go));
@@ -405,6 +450,13 @@ public class Host {
 		}
 	}
 
+	private bool NoMainCamera() {
+		if (Camera.main == null) {
+			output.WriteLine("no main camera in this level");
+		}
+		return Camera.main == null;
+	}
+
 	private GameObject hovered;
 
 	/// <summary>
@@ -413,6 +465,9 @@ public class Host {
 	/// </summary>
 	private void Hover(string path) {
 		GameObject go = path == "none" ? null : Find(path);
+		if (go != null && NoMainCamera()) {
+			return;
+		}
 		if (hovered != null) {
 			hovered.SendMessage("OnTooltip", false);
 		}
@@ -441,7 +496,12 @@ public class Host {
 		if (go == null) {
 			return;
 		}
-		Vector3 point = CameraOf(go).WorldToScreenPoint(Center(go));
+		Camera camera = CameraOf(go);
+		if (camera == null) {
+			output.WriteLine("no camera sees " + path);
+			return;
+		}
+		Vector3 point = camera.WorldToScreenPoint(Center(go));
 		FingerGestures.RaiseSwipe(new Vector2(point.x, Screen.height - point.y),
 			direction == "left" ? FingerGestures.SwipeDirection.Left : FingerGestures.SwipeDirection.Right, 1000f);
 	}

@@ -236,11 +236,15 @@ public static class Levels {
 	}
 
 	/// <summary>
-	/// A menu panel under its own rotator, the object whose animation turns it in and out.
+	/// A menu panel under its own rotator, the object whose animation turns it in and out: shown in
+	/// front, hidden parked off screen, where all but the main panel start.
 	/// </summary>
 	private static GameObject Panel(GameObject root, string rotatorName, string panelName) {
-		GameObject rotator = Child(root, rotatorName, Vector3.zero);
-		rotator.AddComponent<Animation>();
+		Vector3 parked = new Vector3(-1000f, 0f, 0f);
+		GameObject rotator = Child(root, rotatorName, panelName == "MainPanel" ? Vector3.zero : parked);
+		Animation rotate = rotator.AddComponent<Animation>();
+		rotate.clipEnds["MenuRotateShow"] = Vector3.zero;
+		rotate.clipEnds["MenuRotateHide"] = parked;
 		GameObject panel = Child(rotator, panelName, Vector3.zero);
 		panel.AddComponent<UIPanel>();
 		return panel;

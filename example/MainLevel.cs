@@ -21,7 +21,7 @@
 //   Handle .............................. side panel handle (swipe left|right Handle)
 //   Sidepanel$HIERARCHY, Sidepanel$DATA, Sidepanel$HELP, Sidepanel$SETTINGS, Sidepanel$ABOUT
 //                                         side panel buttons (open a tab, or close the open one)
-//   hierarchy rows (HControl, under ElementsGrid; the hierarchy tab starts open): system list
+//   hierarchy rows (HControl, under ElementsGrid; open the hierarchy tab first): system list
 //     "_01$M_Skeletal System/HLabel" (open or load), ".../HButton" (load or unload),
 //     "_9999$ChangeGenderButton/HLabel"; browsing: "_<n>$<group>/HLabel" (open; the top row,
 //     "_1$Human Body", goes back to the list), "<n>$<part>/HLabel" (select), ".../HButton" (cycle
@@ -35,10 +35,11 @@
 //     AssistedZoomCheckbox, RegionControlCheckbox, FullscreenButton, FeedbackInput (type),
 //     SendFeedbackButton
 //   about tab: FollowFacebook, FollowTwitter, FollowYoutube, FollowWebsite, RateButton, iOSFreeBanner
+//     (iOSFree only)
 //   tab bar: Tab$Hierarchy, Tab$Data, Tab$Settings, Tab$Help, Tab$About; its hierarchy panel:
 //     SearchInput (type), SearchExit, rows under AvailableSystemsGrid and ResultsGrid
 //   dialogs: GoProYes, GoProNo; RegionControlYes, RegionControlNo; RegionNoteClose;
-//     LoadCountWarningOK; "SupportFreeAppDialog/YES", "SupportFreeAppDialog/NO";
+//     LoadCountWarningOK; "SupportFreeAppDialog/YES", "SupportFreeAppDialog/NO" (free builds);
 //     ExitFullscreenButton; InfoCloseButton, InfoShowOnStart (controls help window)
 //   microlabels: Microlabel(Clone), MicrolabelHandle(Clone) (open/close the note),
 //     MicrolabelNoteClose
@@ -50,14 +51,21 @@ using UnityEngine;
 public static class MainLevel {
 
 	/// <summary>
-	/// Builds the Main scene for the given build. Called by the host from the level's builder, so
-	/// Awake and OnEnable of what it adds run after it returns.
+	/// The build the scene is made for: free builds' scenes hold SupportFreeApp, the iOS free
+	/// build's also the iOSFreeBanner.
 	/// </summary>
-	public static void Build(GAME.gameBuild build) {
+	private static GAME.gameBuild build;
+
+	/// <summary>
+	/// Builds the Main scene for the given build, with or without the gender selector. Called by
+	/// the host from the level's builder, so Awake and OnEnable of what it adds run after it returns.
+	/// </summary>
+	public static void Build(GAME.gameBuild build, bool genderSelector) {
 		// GAME first: other scripts' Awake/OnEnable read the build type it sets in Awake.
 		GAME game = new GameObject("GAME").AddComponent<GAME>();
 		game.build = build;
-		game.genderSelector = true;
+		game.genderSelector = genderSelector;
+		MainLevel.build = build;
 
 		BuildDatabase();
 		GameObject cameraTarget = new GameObject("Camera Target");
@@ -199,8 +207,6 @@ public static class MainLevel {
 		UILabel hoverName = Label(top, "ObjectHoverName", 0f, -60f, "");
 		hoverName.gameObject.AddComponent<ObjectHoverNameControl>().label = hoverName;
 
-		// The side panel before the gender selector: HControl's Start (its first rows) comes
-		// before the selector's, whose camera reset asks for a rebuild that replaces them.
 		Sidepanel side = BuildSidepanel(ui.root, orbit);
 		BuildGenderSelector(ui.root, objectName);
 		BuildControls(ui.root, orbit);
@@ -233,7 +239,8 @@ public static class MainLevel {
 	}
 
 	private static void BuildGenderSelector(GameObject root, UILabel objectName) {
-		GameObject selector = Obj(root, "GenderSelector", 2f, 0f);
+		// Parked and off until GenderSelectorControl shows it (in the scene with the selector).
+		GameObject selector = Obj(root, "GenderSelector", -1000f, 0f);
 		GameObject selectorUI = Obj(selector, "GenderSelectorUI", 0f, 0f);
 		Label(selectorUI, "GenderSelectorTitle", 0f, 60f, "Choose a body");
 		GameObject male = Button(selectorUI, "Male", -100f, 0f, "MALE");
@@ -246,6 +253,7 @@ public static class MainLevel {
 		control.MaleUIButton = male;
 		control.FemaleUIButton = female;
 		control.ObjectName = objectName;
+		selectorUI.active = false;
 	}
 
 	/// <summary>
@@ -423,9 +431,8 @@ public static class MainLevel {
 	}
 
 	/// <summary>
-	/// The hierarchy tab (HControl on its draggable panel). Unlike the other tabs it starts active,
-	/// as HControl builds its first rows at Start and reads them back (GetComponentInChildren
-	/// skips inactive rows); the side panel switches it off when the hierarchy state ends.
+	/// The hierarchy tab (HControl on its draggable panel), off like the other tabs until the side
+	/// panel's hierarchy state switches it on; HControl builds its first rows then.
 	/// </summary>
 	private static GameObject BuildHierarchyTab(GameObject sidepanel) {
 		GameObject tab = Obj(sidepanel, "HierarchyTab", 0f, 0f);
@@ -459,6 +466,7 @@ public static class MainLevel {
 		h.SearchElement = SearchRow();
 		h.hierarchy = new List<Transform>();
 		h.searchResults = new List<Transform>();
+		tab.active = false;
 		return tab;
 	}
 
@@ -642,7 +650,9 @@ public static class MainLevel {
 		Button(tab, "FollowYoutube", 0f, 80f, "YouTube").AddComponent<FollowYoutube>();
 		Button(tab, "FollowWebsite", 0f, 40f, "Website").AddComponent<FollowBrivirel>();
 		Button(tab, "RateButton", 0f, 0f, "Rate this app").AddComponent<RateApp>();
-		Button(tab, "iOSFreeBanner", 0f, -40f, "Get the full version").AddComponent<iOSFreeBanner>();
+		if (build == GAME.gameBuild.iOSFree) {
+			Button(tab, "iOSFreeBanner", 0f, -40f, "Get the full version").AddComponent<iOSFreeBanner>();
+		}
 		tab.active = false;
 		return tab;
 	}
@@ -816,14 +826,16 @@ public static class MainLevel {
 		Label(loadWarning, "LoadCountWarningText", 0f, 50f, "Many systems are loaded; the app may slow down.");
 		loadWarning.AddComponent<SystemsLoadCountWarning>().OK = Button(loadWarning, "LoadCountWarningOK", 0f, 0f, "OK");
 
-		// SupportFreeApp's buttons are told apart by their names "YES" and "NO".
-		GameObject support = Obj(root, "SupportFreeApp", 0f, 0f);
-		GameObject supportDialog = Obj(support, "SupportFreeAppDialog", -1000f, 0f);
-		Label(supportDialog, "SupportFreeAppText", 0f, 50f, "Enjoying the app? Support it by getting the pro version.");
-		SupportFreeApp supportControl = support.AddComponent<SupportFreeApp>();
-		supportControl.YES = Button(supportDialog, "YES", -60f, 0f, "YES");
-		supportControl.NO = Button(supportDialog, "NO", 60f, 0f, "NO");
-		supportControl.SupportFreeAppDialog = supportDialog;
+		if (build.ToString().ToLower().Contains("free")) {
+			// SupportFreeApp's buttons are told apart by their names "YES" and "NO".
+			GameObject support = Obj(root, "SupportFreeApp", 0f, 0f);
+			GameObject supportDialog = Obj(support, "SupportFreeAppDialog", -1000f, 0f);
+			Label(supportDialog, "SupportFreeAppText", 0f, 50f, "Enjoying the app? Support it by getting the pro version.");
+			SupportFreeApp supportControl = support.AddComponent<SupportFreeApp>();
+			supportControl.YES = Button(supportDialog, "YES", -60f, 0f, "YES");
+			supportControl.NO = Button(supportDialog, "NO", 60f, 0f, "NO");
+			supportControl.SupportFreeAppDialog = supportDialog;
+		}
 
 		GameObject staticProgress = Obj(root, "StaticProgress", -1000f, 0f);
 		staticProgress.AddComponent<StaticProgress>().progressLabel = Label(staticProgress, "StaticProgressLabel", 0f, 0f, "");

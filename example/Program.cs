@@ -8,5 +8,6 @@ public static class Program {
 		while (!host.Quit && (line = Console.ReadLine()) != null) {
 			host.Run(line);
 		}
+		host.Close();
 	}
 }

@@ -107,6 +107,8 @@ public class HControl : MonoBehaviour {
 		_go = new GameObject("NGUIChildren");
 		_go.transform.parent = draggablePanel.transform;
 		
+		// The refresh asked for as the tab came on would add the same rows again.
+		StopAllCoroutines();
 		StartCoroutine(BuildHierarchy());
 	}
 	

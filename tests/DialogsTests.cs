@@ -53,7 +53,7 @@ public class DialogsTests
 	[Fact]
 	public void J24_LinksOpenTheirUrls()
 	{
-		Game game = Game.Male().Do("click Sidepanel$ABOUT", "wait 1");
+		Game game = Game.Male("--build", "iOSFree").Do("click Sidepanel$ABOUT", "wait 1");
 		game.Do("click FollowFacebook", "click FollowTwitter", "click FollowYoutube", "click FollowWebsite",
 			"click RateButton", "click iOSFreeBanner");
 		string[] urls = game.Output.Split('\n').Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8).Trim()).ToArray();
@@ -64,9 +64,10 @@ public class DialogsTests
 	}
 
 	[Fact]
-	public void J25_SupportDialogAppearsAt120SecondsNotBefore()
+	public void J25_SupportDialogAppearsAt120SecondsNotBeforeOnFreeBuildsOnly()
 	{
-		Game game = Game.Main().Do("wait 116");
+		Assert.DoesNotContain("SupportFreeAppText", Game.Main().Do("wait 120").Look());
+		Game game = Game.Main("--build", "windowsFree").Do("wait 116");
 		Assert.DoesNotContain("SupportFreeAppText", game.Look());
 		game.Do("wait 4");
 		Assert.Contains("label SupportFreeAppText:", game.Look());
@@ -92,15 +93,23 @@ public class DialogsTests
 		game.Do("wait 4");
 		Assert.Contains("input FeedbackInput: Type here...", game.Look());
 
-		game.Do("type FeedbackInput = ", "click SendFeedbackButton");
+		// The placeholder, then an empty field, are not sent.
+		game.Do("click SendFeedbackButton");
 		Assert.Contains("input FeedbackInput: Please type something...", game.Look());
+		Assert.Contains("input FeedbackInput: \n", game.Do("type FeedbackInput = ").Look().Replace("\r", ""));
+		Assert.Contains("input FeedbackInput: Please type something...", game.Do("click SendFeedbackButton").Look());
+		lock (FeedbackSite.Received) {
+			Assert.Equal(before + 1, FeedbackSite.Received.Count);
+		}
 	}
 
 	[Fact]
 	public void J27_FullscreenAndItsExitButtonEveryRound()
 	{
-		Game game = Settings();
-		Assert.Equal(668f, Game.Find("HierarchyPanel").GetComponent<UIPanel>().clipRange.w);
+		Game game = Game.Male().Do("click Sidepanel$HIERARCHY", "wait 1");
+		UIPanel hierarchy = Game.Find("HierarchyPanel").GetComponent<UIPanel>();
+		Assert.Equal(668f, hierarchy.clipRange.w);
+		game.Do("click Sidepanel$SETTINGS", "wait 1");
 		for (int round = 0; round < 2; round++) {
 			game.Do("click FullscreenButton", "wait 1");
 			Assert.True(Screen.fullScreen);
@@ -110,8 +119,9 @@ public class DialogsTests
 			Assert.False(Screen.fullScreen);
 			Assert.DoesNotContain("ExitFullscreenButton", game.Look());
 		}
-		// The clipping panels re-adjusted to the 600 pixels of the first resolution.
-		Assert.Equal(500f, Game.Find("HierarchyPanel").GetComponent<UIPanel>().clipRange.w);
+		// The clipping panels fit the 600 pixels of the first resolution when next shown.
+		game.Do("click FullscreenButton", "click Sidepanel$HIERARCHY", "wait 1");
+		Assert.Equal(500f, hierarchy.clipRange.w);
 	}
 
 	[Fact]
@@ -127,10 +137,17 @@ public class DialogsTests
 	[Fact]
 	public void J29_MenuChoicesStoredAndReadBackNewNameStoredAndMessaged()
 	{
-		Game game = new Game("--level", "Menu");
-		game.Do("click Options", "choose Graphics = Fast", "choose Difficulty = Hard", "click Sounds", "click Back");
-		game.Do("level Menu", "wait 1");
-		string look = game.Look();
+		string prefs = NewPrefs();
+		Game game = new Game("--level", "Menu", "--prefs", prefs);
+		string look = game.Do("click Options", "wait 1").Look();
+		Assert.Contains("popup Graphics: Good", look);
+		Assert.DoesNotContain("Start/Label", look);
+		game.Do("choose Graphics = Fast", "choose Difficulty = Hard", "click Sounds", "click Back", "wait 1");
+		Assert.Contains("label Start/Label: Start", game.Look());
+		// The end of the input closes the window: the game quits and keeps its choices.
+		game.Host.Close();
+		game = new Game("--level", "Menu", "--prefs", prefs).Do("click Options", "wait 1");
+		look = game.Look();
 		Assert.Contains("popup Graphics: Fast", look);
 		Assert.Contains("popup Difficulty: Hard", look);
 		Assert.Contains("checkbox Sounds: off", look);
@@ -161,7 +178,7 @@ public class DialogsTests
 	[Fact]
 	public void DialogsHideAndShowAgain()
 	{
-		Game game = Game.Main().Do("click ExitButton", "click ExitNo");
+		Game game = Game.Main("--build", "windowsFree").Do("click ExitButton", "click ExitNo");
 		Assert.DoesNotContain("ExitQuestion", game.Look());
 		game.Do("click ExitButton");
 		Assert.Contains("label ExitQuestion:", game.Look());

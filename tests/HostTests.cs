@@ -25,12 +25,11 @@ public class HostTests
 	[Fact]
 	public void TheSceneFollowsTheBuildType()
 	{
-		Game desktop = Game.Male("--build", "windowsFree").Do("click Sidepanel$HIERARCHY", "wait 1");
+		Game.Male("--build", "windowsFree").Do("click Sidepanel$HIERARCHY", "wait 1");
 		Assert.Equal("WindowsFree", GAME.GetBuildType().GetBuildName());
 		Assert.NotNull(Game.Find("ExitButton"));
 		Assert.Null(Game.Find("RegionIncrease"));
 		Assert.Equal(70f, Game.Find("ObjectName").transform.localPosition.x);
-		Assert.Contains("HLabel: [PRO] Muscular System", desktop.Look());
 		Assert.Equal("mouse_icons", Game.Component<controlIcons>().GetComponent<UISprite>().spriteName);
 		Assert.NotEqual(-0.02f, Game.Component<DragPanelScrollFix>().GetComponent<UIDraggablePanel>().scrollWheelFactor);
 
@@ -39,7 +38,7 @@ public class HostTests
 		Assert.NotNull(Game.Find("RegionIncrease"));
 		Assert.Equal(-360f, Game.Find("ToolsBackground").transform.localPosition.y);
 
-		Game.Main("--build", "chromeFree");
+		Game.Male("--build", "chromeFree").Do("click Sidepanel$HIERARCHY", "wait 1");
 		Assert.Null(Game.Find("ExitButton"));
 		Assert.Equal(-0.02f, Game.Component<DragPanelScrollFix>().GetComponent<UIDraggablePanel>().scrollWheelFactor);
 

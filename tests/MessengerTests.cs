@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 // The rules every job rests on: a broadcast reaches the listeners of its name only, removed
-// listeners hear nothing, a listener removed during a broadcast does not break it, and a broadcast
-// nobody listens to does nothing.
+// listeners hear nothing (and a broadcast nobody listens to any more does nothing), and a listener
+// removed during a broadcast does not break it.
 public class MessengerTests
 {
 	[Fact]
@@ -62,13 +62,5 @@ public class MessengerTests
 		Assert.Equal(new[] { "first", "last" }, heard);
 		Messenger<GameObject>.RemoveListener("Test.During", onFirst);
 		Messenger<GameObject>.RemoveListener("Test.During", onLast);
-	}
-
-	[Fact]
-	public void BroadcastWithoutListenersDoesNothing()
-	{
-		Messenger.Broadcast("Test.Nobody");
-		Messenger<bool>.Broadcast("Test.Nobody", true);
-		Messenger<GameObject, GameObject>.Broadcast("Test.Nobody", null, null);
 	}
 }

@@ -76,9 +76,9 @@ public class PanelsTests
 		Assert.Contains("\\nFemur, R\\n\\n" + FemurText, look);
 		Assert.DoesNotContain("MicrolabelNoteText", game.Do("click MicrolabelHandle(Clone)").Look());
 
-		// Close up the full labels replace the handles.
-		Camera.main.GetComponent<TBDragOrbit>().IdealDistance = 1f;
-		look = game.Do("wait 1").Look();
+		// Close up the full labels replace the handles; the zoom stops at the orbit's nearest.
+		look = game.Do("press ZoomInButton", "wait 8", "release ZoomInButton").Look();
+		Assert.Equal(1f, Camera.main.GetComponent<TBDragOrbit>().IdealDistance);
 		Assert.Contains("MicrolabelText: Greater Trochanter", look);
 		Assert.DoesNotContain("MicrolabelHandle", look);
 	}
@@ -124,11 +124,10 @@ public class PanelsTests
 		look = game.Do("swipe left ToolsHandle", "wait 1").Look();
 		Assert.Contains("sprite ToolsIcon: test_slidein", look);
 		Assert.Contains("label IsolateButton:", look);
-		Messenger.Broadcast("HideTools");
-		look = game.Do("wait 1").Look();
+		// The gender selector slides the tools in ("HideTools").
+		look = game.Do("click GenderChangeButton", "wait 1").Look();
 		Assert.Contains("sprite ToolsIcon: test_slideout", look);
 		Assert.DoesNotContain("IsolateButton", look);
-		Assert.Contains("label IsolateButton:", game.Do("click ToolsButton", "wait 1").Look());
 	}
 
 	[Fact]

@@ -40,7 +40,7 @@ public class PartsTests
 	[Fact]
 	public void J7_PickAndHierarchyClickSelectPulseFocusAndHighlightTheRow()
 	{
-		Game game = Game.Male().Do("pick2 Humerus, L", "hover none", "wait 0.5");
+		Game game = Game.Male().Do("click Sidepanel$HIERARCHY", "pick2 Humerus, L", "hover none", "wait 0.5");
 		string look = game.Look();
 		Assert.Contains("selection: Humerus, L", look);
 		Assert.Contains("label ObjectName: Humerus, L", look);
@@ -85,7 +85,7 @@ public class PartsTests
 	[Fact]
 	public void J9_StateButtonsCycleAPartsAndAGroupsLooks()
 	{
-		Game game = Game.Male().Do("click _01$M_Skeletal System/HLabel", "wait 1", "click _6$Leg Bones/HLabel", "wait 1");
+		Game game = Game.Male().Do("click Sidepanel$HIERARCHY", "wait 1", "click _01$M_Skeletal System/HLabel", "wait 1", "click _6$Leg Bones/HLabel", "wait 1");
 		string[] looks = { "transparent (0.93, 0.89, 0.80, 0.30)", "hidden", Bone };
 		string[] icons = { "TransparentState", "HiddenState", "SolidState" };
 		string[] groupIcons = { "TransparentState", "TransparentState", "SolidState" };
@@ -265,7 +265,7 @@ public class PartsTests
 	[Fact]
 	public void HighlightKeepsTransparencyInTheMetaStateAndLeavesTheMarkedPartAlone()
 	{
-		Game game = Game.Male().Do("click _01$M_Skeletal System/HLabel", "wait 1", "click _5$Arm Bones/HLabel", "wait 1", "click ElementsGrid/6$Radius, L/HButton");
+		Game game = Game.Male().Do("click Sidepanel$HIERARCHY", "wait 1", "click _01$M_Skeletal System/HLabel", "wait 1", "click _5$Arm Bones/HLabel", "wait 1", "click ElementsGrid/6$Radius, L/HButton");
 		Assert.Equal(Yellow, Part(game.Do("hover Radius, L").Look(), "Radius, L"));
 		Assert.Equal(OState.Transparent, DB.GetObjectMetaState(T("Radius, L")));
 		Assert.StartsWith("transparent", Part(game.Do("hover none").Look(), "Radius, L"));

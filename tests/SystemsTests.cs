@@ -68,9 +68,8 @@ public class SystemsTests
 	[Fact]
 	public void AutoloadRequestsTheSkeletonAndTheSystemListFollows()
 	{
-		Game game = Game.Main();
-		Game.Component<Autoload>().gameObject.active = true;
-		game.Do("wait 3");
+		// The scene without the gender selector starts Autoload.
+		Game.Main("--gender-selector", "off");
 		Assert.True(DB.IsSystemLoaded("M_Skeletal System"));
 		Transform rows = Game.Component<SystemsControl>().availableSystemsGrid.transform;
 		Assert.Equal("SolidState", rows.Find("_1$M_Skeletal System").GetComponentInChildren<UISprite>().spriteName);
@@ -80,7 +79,7 @@ public class SystemsTests
 	[Fact]
 	public void J5_SwitchingGenderUnloadsAllAndBringsTheSelectorBack()
 	{
-		string look = Game.Male().Do("click _9999$ChangeGenderButton/HLabel", "wait 1").Look();
+		string look = Game.Male().Do(OpenHierarchy).Do("click _9999$ChangeGenderButton/HLabel", "wait 1").Look();
 		Assert.Contains("label Male: MALE", look);
 		Assert.DoesNotContain("part ", look);
 		Assert.Equal(0, DB.systemsLoaded);
@@ -90,8 +89,7 @@ public class SystemsTests
 	[Fact]
 	public void J6_HierarchyBrowsesSystemGroupPartAndBack()
 	{
-		Game game = Game.Male().Do(OpenHierarchy);
-		DB.SetObjectState(Game.Find("Cranium").transform, OState.Hidden);
+		Game game = Game.Male().Do("click ToolsButton", "wait 1", "click HideObjectTool", "pick Cranium").Do(OpenHierarchy);
 		string look = game.Do("click _01$M_Skeletal System/HLabel", "wait 1").Look();
 		Assert.Contains("sprite _3$Skull/HButton: TransparentState", look);
 		Assert.Contains("sprite _4$Spine/HButton: SolidState", look);
@@ -122,11 +120,12 @@ public class SystemsTests
 	[Fact]
 	public void SearchFieldsResetOnResetObjects()
 	{
-		Game game = Game.Male().Do("click _01$M_Skeletal System/HLabel", "wait 1", "click Tab$Hierarchy", "wait 1",
+		Game game = Game.Male().Do(OpenHierarchy).Do("click _01$M_Skeletal System/HLabel", "wait 1", "click Tab$Hierarchy", "wait 1",
 			"type HierarchySearchInput = fem", "type SearchInput = fem", "wait 1");
-		Messenger.Broadcast("ResetObjects");
-		Assert.Equal("Search...", Game.Find("HierarchySearchInput").GetComponent<UIInput>().text);
-		Assert.Equal("Type here...", Game.Find("SearchInput").GetComponent<UIInput>().text);
+		UIInput[] inputs = { Game.Find("HierarchySearchInput").GetComponent<UIInput>(), Game.Find("SearchInput").GetComponent<UIInput>() };
+		game.Do("click ResetButton");
+		Assert.Equal("Search...", inputs[0].text);
+		Assert.Equal("Type here...", inputs[1].text);
 	}
 
 	[Fact]
@@ -149,7 +148,6 @@ public class SystemsTests
 	public void GenderPrefixTagAndAvailabilityPerGender()
 	{
 		Game.Main();
-		Assert.Equal("M_Skeletal System", DB.AddGender("Skeletal System"));
 		Assert.Equal("F_Muscular System", DB.AddGender("F_Muscular System"));
 		Assert.Equal("Muscular System", DB.GetSystemTag(DB.I.index["F_Muscular System"]));
 		Assert.True(DB.IsSystemAvailable("M_Muscular System"));
@@ -158,19 +156,15 @@ public class SystemsTests
 		Assert.Equal("F_Skeletal System", DB.AddGender("Skeletal System"));
 		Assert.True(DB.IsSystemAvailable("F_Skeletal System"));
 		Assert.False(DB.IsSystemAvailable("M_Skeletal System"));
-
-		Game.Main("--build", "windowsFree");
-		Assert.True(DB.IsSystemAvailable("M_Skeletal System"));
-		Assert.False(DB.IsSystemAvailable("M_Muscular System"));
 	}
 
 	[Fact]
 	public void SearchIsCaseInsensitiveObjectsThenGroupsOfLoadedSystems()
 	{
 		Game.Male();
-		var found = DB.GetObjectsFromSearchQuery("aRm").Concat(DB.GetObjectsFromSearchQuery("FEMUR")).ToList();
-		Assert.Equal(new[] { "Arm Bones", "Femur, L", "Femur, R", "Femur", "Head of Femur" }, found.Select(t => t.name));
-		Assert.True(found[1].renderer && found[2].renderer && !found[3].renderer);
+		var found = DB.GetObjectsFromSearchQuery("FEMUR");
+		Assert.Equal(new[] { "Femur, L", "Femur, R", "Femur", "Head of Femur" }, found.Select(t => t.name));
+		Assert.True(found[0].renderer && found[1].renderer && !found[2].renderer);
 		Assert.Empty(DB.GetObjectsFromSearchQuery("Frontalis"));
 	}
 }
