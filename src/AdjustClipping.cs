@@ -13,6 +13,8 @@ public class AdjustClipping : MonoBehaviour {
 	void OnEnable()
 	{
 		Messenger.AddListener("ReAdjustClipping", OnClippingAdjust);
+		// Fits again when shown, in case the screen changed while the panel was off.
+		SetClipping();
 	}
 	
 

@@ -169,5 +169,6 @@ public class ControlsInfo : MonoBehaviour {
 	}
 
 	private void HideSwipeInfo() {
+		NGUITools.SetActive(panelControlsInfoWindow, false);
 	}
 }

@@ -25,6 +25,7 @@ public class FPS : MonoBehaviour {
 			// last reset.
 			accum += Time.timeScale/Time.deltaTime;
 			++frames;
+			label.text = "Hide FPS [" + (accum/frames).ToString("f2") + "]";
 			
 			// Every updateInterval seconds it resets the sums, so the readout restarts its
 			// average.
@@ -36,9 +37,6 @@ public class FPS : MonoBehaviour {
 			}
 
 			timer+= Time.deltaTime;
-			
-			// Right after a reset frames is 0, giving 0/0 for that frame.
-			label.text = "Hide FPS [" + (accum/frames).ToString("f2") + "]";
 		}
     }
 }

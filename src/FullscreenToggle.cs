@@ -20,11 +20,12 @@ public GameObject ExitFullscreenButton;
 		}
 	}
 
-	private void OnEnable () {
+	// Listens while it exists, not only while enabled: the exit button is shown from any tab.
+	private void Awake () {
 		Messenger.AddListener("ExitFullScreen", new Callback(OnFullScreenExit));
 	}
 	
-	private void OnDisable () {
+	private void OnDestroy () {
 		Messenger.RemoveListener("ExitFullScreen", new Callback(OnFullScreenExit));
 	}
 

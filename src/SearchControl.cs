@@ -56,6 +56,8 @@ public class SearchControl : MonoBehaviour {
 		SetFocus();
 		if ((Application.platform != RuntimePlatform.Android) &&
 		    (Application.platform != RuntimePlatform.IPhonePlayer)) {
+			// An update still running is stopped first, so two never add rows together.
+			StopAllCoroutines();
 			if (input.text.Length >= 3) {
 				searchResults = DB.GetObjectsFromSearchQuery(input.text);
 				StartCoroutine(UpdateGrid(searchResults));
@@ -97,8 +99,7 @@ public class SearchControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Yields after each row, so results appear over several frames; if a new query starts
-	/// meanwhile, two updates can add rows to the grid at once.
+	/// Yields after each row, so results appear over several frames.
 	/// </summary>
 	private IEnumerator UpdateGrid(List<Transform> results) {
 		yield return StartCoroutine(CleanUpGrid());

@@ -145,7 +145,7 @@ public class SidepanelButtonsControl : MonoBehaviour {
 		if(tabButton != null) {
 			UISprite sprite = tabButton.GetComponentInChildren<UISprite>();
 			if(sprite != null)
-   				sprite.color = defaultColor;
+   				sprite.color = ColorSchemeControl.GetButtonColor();
 		}
 		else 
 			Debug.LogError("Tab button does not exist");

@@ -20,7 +20,7 @@ public class iOSProMuscularBuildType : IBuildType {
 		isMouseScrollCorrectionNeded = false;
 		// These names are handed out as-is by GetAvailableSystems, so they must match the systems
 		// the loader knows.
-		availableSystems = new string[]{"Skeletal System","Muscular System"};
+		availableSystems = new string[]{"M_Skeletal System","M_Muscular System"};
 		
 		rateUrl = "https://market.android.com/details?id=com.SyviVia.Brivirel";
 		marketUrl = "https://market.android.com/details?id=com.SyviVia.Brivirel";

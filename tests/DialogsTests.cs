@@ -101,6 +101,7 @@ public class DialogsTests
 	{
 		Game game = Settings();
 		Assert.Equal(668f, Game.Find("HierarchyPanel").GetComponent<UIPanel>().clipRange.w);
+		game.Do("click Sidepanel$DATA", "wait 1", "click Sidepanel$SETTINGS", "wait 1");
 		for (int round = 0; round < 2; round++) {
 			game.Do("click FullscreenButton", "wait 1");
 			Assert.True(Screen.fullScreen);
@@ -112,6 +113,11 @@ public class DialogsTests
 		}
 		// The clipping panels re-adjusted to the 600 pixels of the first resolution.
 		Assert.Equal(500f, Game.Find("HierarchyPanel").GetComponent<UIPanel>().clipRange.w);
+		// The data panel, off during the switches, fits when shown; the exit button works from its tab.
+		game.Do("click FullscreenButton", "click Sidepanel$DATA", "wait 1");
+		Assert.Equal(500f, Game.Find("DataPanel").GetComponent<UIPanel>().clipRange.w);
+		game.Do("click ExitFullscreenButton", "wait 1");
+		Assert.False(Screen.fullScreen);
 	}
 
 	[Fact]
@@ -122,6 +128,8 @@ public class DialogsTests
 		Assert.Contains("label FPSCheckbox: Hide FPS [50.00]", look);
 		Assert.Contains("label FPSCounter: FPS [50.00]", look);
 		Assert.Contains("gui: 50", look);
+		// Past the counters' reset at 2 s.
+		Assert.DoesNotContain("NaN", game.Do(Enumerable.Repeat("look", 60).ToArray()).Output);
 	}
 
 	[Fact]

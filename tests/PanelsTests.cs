@@ -103,6 +103,7 @@ public class PanelsTests
 		Assert.DoesNotContain("DataControlLabel", game.Look());
 		look = game.Do("click Tab$Data", "wait 1").Look();
 		Assert.Contains("label DataControlLabel:", look);
+		Assert.DoesNotContain("PanelInfoLabel", look);
 		Assert.True(TabButtonsControl.PanelExpanded && Game.Find("TabBar").GetComponent<TabButtonsControl>().firstPanelExpandDone);
 		look = game.Do("click Tab$Settings", "wait 1").Look();
 		Assert.Contains("label SettingsPanelLabel: Settings", look);
@@ -145,6 +146,7 @@ public class PanelsTests
 		game.Do("click Sidepanel$ABOUT", "wait 1");
 		Assert.Equal(c.textColorLight, Game.Find("AboutLabel").GetComponent<UILabel>().color);
 		Assert.Equal(c.textColorLight, Game.Find("GoProTween").GetComponent<UILabel>().color);
+		Assert.Equal(c.buttonColorLight, Game.Find("Sidepanel$SETTINGS").GetComponent<UISprite>().color);
 		game.Do("click Sidepanel$DATA", "wait 1");
 		Assert.Equal(c.buttonColorLight, Game.Find("ArmView(Clone)").GetComponent<UISprite>().color);
 		Assert.Equal(c.textColorLight, Game.Find("DataLabel").GetComponent<UILabel>().color);

@@ -117,6 +117,9 @@ public class SystemsTests
 
 		game.Do("click 1$Femur, L/HLabel", "wait 1");
 		Assert.Equal("Femur, L", OSelection.currentSelection.name);
+		// SearchControl's field, its query changed on consecutive frames, lists each match once.
+		look = game.Do("click Tab$Hierarchy", "wait 1", "type SearchInput = fem", "type SearchInput = femu", "wait 1").Look();
+		Assert.Single(look.Split('\n'), l => l.Contains("ResultsGrid/1$Femur, L/HLabel:"));
 	}
 
 	[Fact]
