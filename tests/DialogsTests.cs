@@ -119,9 +119,12 @@ public class DialogsTests
 			Assert.False(Screen.fullScreen);
 			Assert.DoesNotContain("ExitFullscreenButton", game.Look());
 		}
-		// The clipping panels fit the 600 pixels of the first resolution when next shown.
+		// The hierarchy panel, off during the switches, fits the 600 pixels of the first resolution
+		// when shown; the exit button works from its tab.
 		game.Do("click FullscreenButton", "click Sidepanel$HIERARCHY", "wait 1");
 		Assert.Equal(500f, hierarchy.clipRange.w);
+		game.Do("click ExitFullscreenButton", "wait 1");
+		Assert.False(Screen.fullScreen);
 	}
 
 	[Fact]
@@ -132,6 +135,8 @@ public class DialogsTests
 		Assert.Contains("label FPSCheckbox: Hide FPS [50.00]", look);
 		Assert.Contains("label FPSCounter: FPS [50.00]", look);
 		Assert.Contains("gui: 50", look);
+		// Past the counters' reset at 2 s.
+		Assert.DoesNotContain("NaN", game.Do(Enumerable.Repeat("look", 60).ToArray()).Output);
 	}
 
 	[Fact]
