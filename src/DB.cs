@@ -411,6 +411,13 @@ public class DB : MonoBehaviour {
         // One frame with the note on screen before the parts are registered.
         Messenger<string>.Broadcast("ShowStaticProgress", "Processing " + TranslateAnatomySystemName(DegenderSystem(s)));
         yield return null;
+        // UnloadAllSystems ended this load meanwhile: nothing of it stays.
+        if (!IsSystemLoading(s))
+        {
+            Destroy(root);
+            Messenger.Broadcast("HideStaticProgress");
+            yield break;
+        }
         foreach (Transform t in root.GetComponentsInChildren<Transform>())
         {
             if (t != root.transform)
@@ -804,6 +811,8 @@ public class DB : MonoBehaviour {
         {
             string s = I.aSystems[i].name;
             Debug.Log ("System name: " + s);
+            // A load in progress ends: the loader drops the level once it is in (LoadSystem).
+            SetSystemLoadingStarted (s, false);
             if (I.aSystems[i].IsLoaded)
             {
                 // The string s is the key itself, so I.index[s] equals i here. The scene root is

@@ -127,6 +127,7 @@ public class MicrolabelsControl : MonoBehaviour {
     {
         Messenger<GameObject>.AddListener("ObjectNameChange", this.OnMicrolabelRenderRequest);
         Messenger.AddListener("ResetObjects", this.OnReset);
+        Messenger.AddListener("GenderChange", this.OnGenderChange);
     }
 
     
@@ -134,12 +135,22 @@ public class MicrolabelsControl : MonoBehaviour {
     {
         Messenger<GameObject>.RemoveListener("ObjectNameChange", this.OnMicrolabelRenderRequest);
         Messenger.RemoveListener("ResetObjects", this.OnReset);
+        Messenger.RemoveListener("GenderChange", this.OnGenderChange);
     }
 
 
     void OnReset()
     {
         CleanUp();
+    }
+
+    /// <summary>
+    /// The old body is unloaded: its labels go, and its faded parts are no longer there to restore.
+    /// </summary>
+    void OnGenderChange()
+    {
+        CleanUp();
+        transparentObjectsList.Clear();
     }
 
     /// <summary>

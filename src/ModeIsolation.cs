@@ -11,10 +11,19 @@ public class ModeIsolation : MonoBehaviour {
 	public void Init () {
 		isolated = false;
 		Messenger.AddListener("ToggleIsolationMode", OnIsolationModeToggle);
+		Messenger.AddListener("ResetObjects", OnObjectsReset);
 	}
 
 	void OnDisable () {
 		Messenger.RemoveListener("ToggleIsolationMode", OnIsolationModeToggle);
+		Messenger.RemoveListener("ResetObjects", OnObjectsReset);
+	}
+
+	/// <summary>
+	/// Reset shows every part (DB.ResetSystems), which ends isolation.
+	/// </summary>
+	void OnObjectsReset () {
+		isolated = false;
 	}
 
 	/// <summary>

@@ -77,14 +77,15 @@ public class OSelection : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The part under the pointer (OHover asks too). Only parts count: rendered objects tagged with a
-	/// system DB knows. Hidden parts are on the Ignore Raycast layer, so the ray passes them.
+	/// The part under the pointer (OHover asks too). Only parts count: rendered objects DB has
+	/// registered (a system still loading has none). Hidden parts are on the Ignore Raycast layer, so
+	/// the ray passes them.
 	/// </summary>
 	public static GameObject PartUnderPointer () {
 		RaycastHit hit;
 		if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit)) {
 			GameObject go = hit.collider.gameObject;
-			if (go.renderer && DB.I.index.ContainsKey(DB.AddGender(go.tag))) {
+			if (go.renderer && DB.I.index.ContainsKey(DB.AddGender(go.tag)) && DB.GetObjectState(go.transform) != OState.None) {
 				return go;
 			}
 		}

@@ -110,8 +110,8 @@ public class ObjectFSM : MonoBehaviour {
 	public void RemoveHighlight(GameObject go){
 		
 		// Restores transparency only when AddHighlight recorded it; the meta state is then
-		// cleared.
-		if(DB.GetObjectMetaState(go.transform) == OState.Transparent){
+		// cleared. A marked part keeps it until the mark ends.
+		if(!DB.IsObjectMarked(go.transform) && DB.GetObjectMetaState(go.transform) == OState.Transparent){
 			go.MakeTransparent();
 			DB.SetObjectMetaState(go.transform, OState.None);
 		}
@@ -124,8 +124,8 @@ public class ObjectFSM : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The mark lasts while the object stays marked and selected; afterwards the state saved in the
-	/// meta state is put back.
+	/// The mark lasts while the object stays marked and selected; afterwards the object takes the
+	/// look DB holds for it (hidden, or the transparency saved in the meta state).
 	/// </summary>
 	private IEnumerator Mark(GameObject go){		
 		go.MakeVisible();
@@ -136,9 +136,6 @@ public class ObjectFSM : MonoBehaviour {
 			MakeSolid(go);
 		}
 		
-		// This overwrites the Transparent meta just stored, so the cleanup at the end always takes
-		// the Solid branch.
-		DB.SetObjectMetaState(go.transform, OState.Solid);
 		DB.SetObjectMark(go.transform, true);
 	
 		while(DB.IsObjectMarked(go.transform) && OSelection.currentSelection == go){
@@ -151,13 +148,12 @@ public class ObjectFSM : MonoBehaviour {
 		// Assumes the loop ran at least once so a Marker exists; otherwise this throws.
 		go.GetComponent<Marker>().run = false;
 
-		if(DB.GetObjectMetaState(go.transform)==OState.Transparent){
+		if(DB.GetObjectState(go.transform)==OState.Hidden){
+			MakeHidden(go);
+		}else if(DB.GetObjectMetaState(go.transform)==OState.Transparent){
 			go.MakeTransparent();
-			DB.SetObjectMetaState(go.transform, OState.None);
-		}else if(DB.GetObjectMetaState(go.transform)==OState.Solid){
-			go.MakeSolid(NotifyStateChange.on);
-			DB.SetObjectMetaState(go.transform, OState.None);
-		}		
+		}
+		DB.SetObjectMetaState(go.transform, OState.None);
 	}
 	
 	void OnHighlightChange(GameObject goToAddHighlight, GameObject goToRemoveHighlight)

@@ -15,6 +15,7 @@ public class ObjectNameControl : MonoBehaviour {
 		Messenger<GameObject, GameObject>.AddListener("HighlightChange", OnHighlightChange);
 		Messenger<GameObject>.AddListener("ObjectNameChange", OnObjectNameChange);
 		Messenger.AddListener("ResetObjects", OnObjectsReset);
+		Messenger.AddListener("GenderChange", OnGenderChange);
 	}
 	
 	private void OnDisable() {
@@ -22,6 +23,7 @@ public class ObjectNameControl : MonoBehaviour {
 		Messenger<GameObject, GameObject>.RemoveListener("HighlightChange", OnHighlightChange);
 		Messenger<GameObject>.RemoveListener("ObjectNameChange", OnObjectNameChange);
 		Messenger.RemoveListener("ResetObjects", OnObjectsReset);	
+		Messenger.RemoveListener("GenderChange", OnGenderChange);
 	}
 
 	void Start()
@@ -46,6 +48,11 @@ public class ObjectNameControl : MonoBehaviour {
 		// Clears only the label; selection and hover keep their values and reappear on the next
 		// update.
 		objectName.text = string.Empty;
+	}
+
+	// The selected part goes with the old body, so its name does not reappear.
+	private void OnGenderChange() {
+		selection = string.Empty;
 	}
 
 	private void OnObjectNameChange(GameObject go) {

@@ -199,5 +199,9 @@ public class PanelsTests
 		Assert.Contains("MicrolabelHandle(Clone)", game.Do("pick Femur, R", "wait 1").Look());
 		Assert.DoesNotContain("MicrolabelHandle(Clone)", game.Do("click ResetButton", "wait 1").Look());
 		Assert.Equal(0, Player.SceneObjects.Count(go => go.name == "Circle"));
+		// A gender change takes the old body's labels; the new body's then draw.
+		Assert.DoesNotContain("MicrolabelHandle(Clone)", game.Do("pick Femur, R", "wait 1", "click GenderChangeButton", "wait 1").Look());
+		game.Do("click Female", "wait 3", "pick Femur, R", "wait 1");
+		Assert.DoesNotContain("Exception", game.Log);
 	}
 }

@@ -80,6 +80,10 @@ public class PartsTests
 		Assert.Equal(Bone, Part(look, "Radius, L"));
 		Assert.Contains("label ObjectHoverName: \n", look.Replace("\r", ""));
 		Assert.DoesNotContain("tooltip:", look);
+
+		// A part of a system still loading is no part yet: the highlight does not become its colour.
+		look = game.Do("hover Femur, L", "click GenderChangeButton", "click Female", "wait 3", "hover none").Look();
+		Assert.Equal(Bone, Part(look, "Femur, L"));
 	}
 
 	[Fact]
@@ -124,6 +128,10 @@ public class PartsTests
 		Assert.Contains("sprite HideObjectIcon: SelectObject", look);
 		Assert.True(OSelection.selectObjectMode);
 		Assert.DoesNotContain("Exception", game.Log);
+
+		// The selection hidden meanwhile stays hidden when another part is selected.
+		look = game.Do("pick Cranium", "click HideObjectTool", "pick Cranium", "click HideObjectTool", "pick Mandible", "wait 1").Look();
+		Assert.StartsWith("hidden", Part(look, "Cranium"));
 	}
 
 	[Fact]
@@ -165,6 +173,9 @@ public class PartsTests
 		look = game.Do("click IsolateButton").Look();
 		Assert.Equal(Bone, Part(look, "Mandible"));
 		Assert.Equal(Bone, Part(look, "Tibia, R"));
+		// Reset ends isolation, so the next click isolates again.
+		look = game.Do("click IsolateButton", "click ResetButton", "wait 2", "pick Cranium", "hover none", "click IsolateButton").Look();
+		Assert.StartsWith("hidden", Part(look, "Mandible"));
 
 		foreach (string icon in new[] { "RegionState", "IsolateState", "NormalState" }) {
 			Assert.Contains("sprite ViewModeIcon: " + icon, game.Do("click ViewModeButton").Look());
@@ -272,9 +283,9 @@ public class PartsTests
 		Assert.Equal(OState.Transparent, DB.GetObjectState(T("Radius, L")));
 		Assert.Equal(OState.None, DB.GetObjectMetaState(T("Radius, L")));
 
-		game.Do("click ElementsGrid/4$Humerus, L/HLabel", "wait 0.3", "hover Humerus, L", "wait 0.2");
+		game.Do("click ElementsGrid/6$Radius, L/HLabel", "wait 0.3", "click ElementsGrid/4$Humerus, L/HLabel", "wait 0.3", "hover Humerus, L", "wait 0.2");
 		Assert.True(DB.IsObjectMarked(T("Humerus, L")));
-		Assert.Equal(OState.Solid, DB.GetObjectMetaState(T("Humerus, L")));
+		Assert.Equal(OState.None, DB.GetObjectMetaState(T("Humerus, L")));
 		Assert.NotEqual(Yellow, Part(game.Look(), "Humerus, L"));
 
 		string look = game.Do("hover none", "click ElementsGrid/5$Humerus, R/HLabel", "wait 0.2").Look();
@@ -282,6 +293,7 @@ public class PartsTests
 		Assert.Equal(OState.None, DB.GetObjectMetaState(T("Humerus, L")));
 		Assert.Equal(OState.Solid, DB.GetObjectState(T("Humerus, L")));
 		Assert.Equal(Bone, Part(look, "Humerus, L"));
+		Assert.StartsWith("transparent", Part(look, "Radius, L"));
 	}
 
 	[Fact]

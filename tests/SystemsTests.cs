@@ -85,6 +85,10 @@ public class SystemsTests
 		Assert.DoesNotContain("part ", look);
 		Assert.Equal(0, DB.systemsLoaded);
 		Assert.True(Enumerable.Range(0, DB.GetSystemCount()).All(i => !DB.IsSystemLoaded(i)));
+
+		// A load in progress ends too: nothing of the male muscles stays.
+		look = Game.Male().Do(OpenHierarchy).Do("click _03$M_Muscular System/HLabel", "click GenderChangeButton", "wait 3", "click Female", "wait 3").Look();
+		Assert.DoesNotContain("part Frontalis", look);
 	}
 
 	[Fact]
