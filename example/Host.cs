@@ -118,6 +118,10 @@ public class Host {
 
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + FeedbackSite.Start());
 
+		if (!Application.CanStreamedLevelBeLoaded(level)) {
+			output.WriteLine("no level " + level);
+			level = "Intro";
+		}
 		Player.LoadLevel(level);
 		Player.Frame();
 	}
@@ -208,7 +212,11 @@ public class Host {
 			}
 			break;
 		case "level":
-			Application.LoadLevel(rest);
+			if (Application.CanStreamedLevelBeLoaded(rest)) {
+				Application.LoadLevel(rest);
+			} else {
+				output.WriteLine("no level " + rest);
+			}
 			break;
 		case "wait":
 			float seconds;
