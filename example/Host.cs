@@ -22,14 +22,9 @@ public class Host {
 	private readonly GAME.gameBuild build = GAME.gameBuild.windowsPro;
 
 	/// <summary>
-	/// The builds GAME.Awake gives a build type.
+	/// The builds (GAME.Awake gives each a build type).
 	/// </summary>
-	private static readonly GAME.gameBuild[] Builds = {
-		GAME.gameBuild.ANDROID_PRO, GAME.gameBuild.ANDROID_FREE, GAME.gameBuild.androidOLPCLite, GAME.gameBuild.androidOLPCFull,
-		GAME.gameBuild.iOSFree, GAME.gameBuild.iOSPro, GAME.gameBuild.iOSMalePro, GAME.gameBuild.iOSProSkeletal,
-		GAME.gameBuild.iOSProMuscular, GAME.gameBuild.windowsFree, GAME.gameBuild.windowsPro, GAME.gameBuild.chromeFree,
-		GAME.gameBuild.webFree
-	};
+	private static readonly GAME.gameBuild[] Builds = (GAME.gameBuild[])Enum.GetValues(typeof(GAME.gameBuild));
 
 	/// <summary>
 	/// Options: --build NAME (GAME.gameBuild, default windowsPro), --screen WIDTHxHEIGHT (default
@@ -489,8 +484,8 @@ public class Host {
 	}
 
 	/// <summary>
-	/// A swipe starting at the object's point on screen, given with y from the top of the screen
-	/// as the swipe listeners expect (PanelToggle, ToolsToggle).
+	/// A swipe starting at the object's point on screen, given in screen coordinates (y up from
+	/// the bottom), as FingerGestures gives it.
 	/// </summary>
 	private void Swipe(string rest) {
 		int space = rest.IndexOf(' ');
@@ -510,7 +505,7 @@ public class Host {
 			return;
 		}
 		Vector3 point = camera.WorldToScreenPoint(Center(go));
-		FingerGestures.RaiseSwipe(new Vector2(point.x, Screen.height - point.y),
+		FingerGestures.RaiseSwipe(new Vector2(point.x, point.y),
 			direction == "left" ? FingerGestures.SwipeDirection.Left : FingerGestures.SwipeDirection.Right, 1000f);
 	}
 

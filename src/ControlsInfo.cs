@@ -53,8 +53,6 @@ public class ControlsInfo : MonoBehaviour {
 		Messenger.AddListener("PanelExpanded", OnPanelExpanded);
 		Messenger.AddListener("PanelRetracted", OnPanelRetracted);
 		Messenger<bool>.AddListener("ShowControlsOnStartChange", OnShowControlsOnStartChange);
-		// These click handlers are added on every enable but never removed in OnDisable, so
-		// repeated enable cycles add duplicate handlers.
 		UIEventListener.Get(touchControlsInfoWindowCloseButton).onClick += OnCloseButtonClick;
 		UIEventListener.Get(showOnStartCheck).onClick += OnShowOnStartChange;
 	}
@@ -66,6 +64,8 @@ public class ControlsInfo : MonoBehaviour {
 		Messenger.RemoveListener("PanelExpanded", OnPanelExpanded);
 		Messenger.RemoveListener("PanelRetracted", OnPanelRetracted);
 		Messenger<bool>.RemoveListener("ShowControlsOnStartChange", OnShowControlsOnStartChange);
+		UIEventListener.Get(touchControlsInfoWindowCloseButton).onClick -= OnCloseButtonClick;
+		UIEventListener.Get(showOnStartCheck).onClick -= OnShowOnStartChange;
 	}
 
 	/// <summary>

@@ -742,7 +742,8 @@ public class DB : MonoBehaviour {
 
         if (IsSystemLoaded(tag))
         {
-            GameObject[] markedObjects = GameObject.FindGameObjectsWithTag(tag);
+            // The system's name ("M_Skeletal System") is the index key; its objects carry its tag.
+            GameObject[] markedObjects = GameObject.FindGameObjectsWithTag(GetSystemTag(I.index[tag]));
 
             foreach (GameObject go in markedObjects)
             {
@@ -755,6 +756,7 @@ public class DB : MonoBehaviour {
                     // so it always broadcasts ObjectStateChange.
                     test.a = 0.3f;
                     SetObjectColor(go.transform,test);
+                    go.renderer.material.color = test;
                     SetObjectState(go.transform, OState.Transparent);
                 }
             }

@@ -71,8 +71,8 @@ public class DataViewControl : MonoBehaviour {
 				{
 					//Find the group gameobject cause it is not a tag 
 					GameObject tmpObject = null;
-					// Groups carry the tag "<system tag> Group" and are matched by name; if no
-					// group matches, tmpObject stays null and the next call throws.
+					// Groups carry the tag "<system tag> Group" and are matched by name; a name no
+					// group carries is skipped.
 					string tmpGroupName = dataViewSystem[i].tag + " Group";
 					GameObject[] targetGroups = GameObject.FindGameObjectsWithTag (tmpGroupName);
 
@@ -83,6 +83,8 @@ public class DataViewControl : MonoBehaviour {
 						}
 					}
 
+					if (tmpObject == null)
+						continue;
 
 					Renderer[] targetObjects = tmpObject.GetComponentsInChildren<Renderer> ();
 					foreach (Renderer personalRenderer in targetObjects) {
@@ -110,6 +112,8 @@ public class DataViewControl : MonoBehaviour {
 						if (tmp.name == dataViewSystem[i].groupToHide [j])
 							tmpObject = tmp;
 					}
+					if (tmpObject == null)
+						continue;
 					
 					Renderer[] targetObjects = tmpObject.GetComponentsInChildren<Renderer> ();
 					foreach (Renderer personalRenderer in targetObjects) {
@@ -126,9 +130,10 @@ public class DataViewControl : MonoBehaviour {
 				for (int j = 0; j < dataViewSystem [i].objectsToUnhide.Length; j++) 
 				{
 					GameObject tmpObject = null;
-					// GameObject.Find only finds active objects, and a missing name leaves
-					// tmpObject null.
+					// GameObject.Find only finds active objects; a missing name is skipped.
 					tmpObject = GameObject.Find (dataViewSystem [i].objectsToUnhide [j]);
+					if (tmpObject == null)
+						continue;
 
 					Renderer[] targetObjects = tmpObject.GetComponentsInChildren<Renderer>();
 
@@ -147,6 +152,8 @@ public class DataViewControl : MonoBehaviour {
 				{
 					GameObject tmpObject = null;
 					tmpObject = GameObject.Find(dataViewSystem[i].objectsToHide[j]);
+					if (tmpObject == null)
+						continue;
 					
 					Renderer[] targetObjects = tmpObject.GetComponentsInChildren<Renderer>();
 					

@@ -36,9 +36,9 @@ public class GAME : MonoBehaviour {
 			Debug.LogError("UI Root (2S) not found! Attempted in: " + gameObject.name);
 		}
 		
-		// Enum values with no branch here, such as the male/female Android and macOS builds, leave
-		// BuildType null.
-		if(build == gameBuild.ANDROID_PRO){
+		// The male/female Android and iOS female builds take their platform's pro build type, and
+		// the macOS builds the desktop ones.
+		if(build == gameBuild.ANDROID_PRO || build == gameBuild.ANDROID_MALE_PRO || build == gameBuild.ANDROID_FEMALE_PRO){
 			BuildType = new AndroidProBuildType();
 		}else if(build == gameBuild.ANDROID_FREE){
 			BuildType = new AndroidFreeBuildType();
@@ -48,9 +48,9 @@ public class GAME : MonoBehaviour {
 			BuildType = new AndroidOLPCFullBuildType();
 		}else if(build == gameBuild.chromeFree){
 			BuildType = new ChromeFreeBuildType();
-		}else if(build == gameBuild.windowsFree){
+		}else if(build == gameBuild.windowsFree || build == gameBuild.macOSFree){
 			BuildType = new WindowsFreeBuildType();
-		}else if(build == gameBuild.iOSPro){
+		}else if(build == gameBuild.iOSPro || build == gameBuild.iOSFemalePro){
 			UIRoot root = ROOT.GetComponent<UIRoot>();
 			// Screens 640 px tall or less get a 540 UI height cap, and taller screens 800.
 			if(Screen.height <= 640){
@@ -86,7 +86,7 @@ public class GAME : MonoBehaviour {
 				root.maximumHeight = 800;
 			}
 			BuildType = new iOSProMuscularBuildType();	
-		}else if(build == gameBuild.windowsPro){
+		}else if(build == gameBuild.windowsPro || build == gameBuild.macOSPro){
 			BuildType = new WindowsProBuildType();
 		}else if(build == gameBuild.webFree){
 			BuildType = new WebFreeBuildType();

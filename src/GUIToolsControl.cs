@@ -31,6 +31,7 @@ private bool toggle = false;
 		Messenger.RemoveListener("ToolsToggle", new Callback(OnToolsToggle));
 		Messenger.RemoveListener("HideTools", new Callback(OnToolsHide));
 
+		UIEventListener.Get(toggleButton).onClick -= this.ToggleMenu;
 	}
 
 
@@ -49,7 +50,9 @@ private bool toggle = false;
 			StartCoroutine(Hide());
 			iconSprite.spriteName = "test_slideout";
 		}else {
-			// The panel must be active before it can be seen animating out.
+			// The panel must be active before it can be seen animating out, and a hide still
+			// waiting for the slide-in must not switch it off.
+			StopAllCoroutines();
 			NGUITools.SetActive(toolsPanel, true);
 			toolsPanel.transform.parent.animation.Play("ToolsOut");
 			iconSprite.spriteName = "test_slidein";
@@ -82,6 +85,7 @@ private bool toggle = false;
 			// The icon shows the action the next click will perform.
 			iconSprite.spriteName = "test_slideout";
 		}else {
+			StopAllCoroutines();
 			NGUITools.SetActive(toolsPanel, true);
 			toolsPanel.transform.parent.animation.Play("ToolsOut");
 			

@@ -17,14 +17,15 @@ public GameObject Dialog;
 		Messenger.AddListener("GoPro",new Callback(OnGoPro));
 
 		UIEventListener.Get(YES).onClick += this.OnYesClick;
-		// These click handlers are not removed in OnDisable, so each re-enable adds them again and
-		// a click then runs once per enable.
 		UIEventListener.Get(NO).onClick += this.OnNoClick;
 	}
 	
 	private void OnDisable () {
 		
 		Messenger.RemoveListener("GoPro",new Callback(OnGoPro));
+
+		UIEventListener.Get(YES).onClick -= this.OnYesClick;
+		UIEventListener.Get(NO).onClick -= this.OnNoClick;
 	}
 	
 	

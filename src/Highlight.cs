@@ -30,9 +30,10 @@ public class Highlight : MonoBehaviour, IRemovable {
 	}
 	
 	/// <summary>
-	/// Restores the DB colour immediately, even mid-transition.
+	/// Restores the DB colour immediately, even mid-transition: the fade is stopped first.
 	/// </summary>
 	public void Remove() {
+		StopAllCoroutines();
 		renderer.material.color = DB.GetObjectColor(transform);
 		Destroy(this);
 	}

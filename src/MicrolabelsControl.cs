@@ -22,18 +22,18 @@ public class MicrolabelsControl : MonoBehaviour {
 
     public microlabeType _microlabelType;
     /// <summary>
-    /// Whatever value is passed in, the setter stores Type3D, and only when the value differs and a
-    /// subscriber exists. Otherwise nothing is stored.
+    /// A new value is stored, and subscribers, if any, are told.
     /// </summary>
     public microlabeType MicrolabelType
     {
         get { return _microlabelType; }
         set
         {
-            if (_microlabelType != value && OnMicrolabelTypeChange != null)
+            if (_microlabelType != value)
             {
-                _microlabelType = microlabeType.Type3D;
-                OnMicrolabelTypeChange();
+                _microlabelType = value;
+                if (OnMicrolabelTypeChange != null)
+                    OnMicrolabelTypeChange();
             }
         }
     }
@@ -115,7 +115,6 @@ public class MicrolabelsControl : MonoBehaviour {
     camControl = GameCam.GetComponent<TBDragOrbit>();
     microlabelList = new List<ML>();
     transparentObjectsList = new List<Transform>();
-    // Goes through the setter, so with no subscribers the field keeps its inspector value.
     MicrolabelType = microlabeType.Type3D;
 
 
@@ -304,8 +303,9 @@ public class MicrolabelsControl : MonoBehaviour {
         tmpAPos1 = UICam.ViewportToWorldPoint(tmpAPos1);
         masterHandle.transform.position = tmpAPos1;
         GameObject masterHandle2 = NGUITools.AddChild(microlabelRoot, microlabelHandlePrefab);
-        // Objects made here are not handed to the ML, so CleanUp does not remove them.
         VectorLine newLine = VectorLine.SetLine(lineColor, new Vector3[] { tmpAPos1, new Vector3(masterHandle2.transform.position.x, masterHandle2.transform.position.y, 0) });
+        // Handed to the ML, so CleanUp removes them with the next selection.
+        ml.SetMicrolabel(newLine.vectorObject, microlabel2d_obj, masterHandle2, masterHandle);
 
     }
 

@@ -46,8 +46,8 @@ public class PanelToggle : MonoBehaviour {
 		Vector3 minScreenRect = NGUICamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, 0));
 		Vector3 maxScreenRect = NGUICamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, 0));
 		
-		// Rect y is flipped into top-left origin so it matches the swipe start position.
-		return new Rect(minScreenRect.x, Screen.height - minScreenRect.y, maxScreenRect.x - minScreenRect.x, minScreenRect.y - maxScreenRect.y);
+		// The rect keeps y up from its bottom edge, as the swipe start position is given.
+		return new Rect(minScreenRect.x, maxScreenRect.y, maxScreenRect.x - minScreenRect.x, minScreenRect.y - maxScreenRect.y);
 	}
 
 }

@@ -19,6 +19,8 @@ public class RegionControNoteControl : MonoBehaviour {
 	} 
 	
 	void OnDisable () {
+		Messenger.RemoveListener ("ShowRegionControlNote", OnShowRegionControlNote);
+
 		UIEventListener.Get ( YES ).onClick -= OnYesClick;
 		UIEventListener.Get ( NO ).onClick -= OnNoClick;	
 	}

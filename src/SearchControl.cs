@@ -78,10 +78,10 @@ public class SearchControl : MonoBehaviour {
 		GameObject _go_2 = null;
 		if (go.name == "HLabel") {
 			_go = GameObject.Find(ProcessName(go.transform.parent.name));
-			Debug.Log("HLABEL PRESSED! " + _go.name);
+			Debug.Log("HLABEL PRESSED! " + _go);
 		} else if (go.name == "HButton") {
 			_go = GameObject.Find(ProcessName(go.transform.parent.name));
-			Debug.Log("HBUTTON PRESSED! " + _go.name);
+			Debug.Log("HBUTTON PRESSED! " + _go);
 		}
 	}
 	

@@ -30,10 +30,13 @@ public class SendFeedback : MonoBehaviour {
 		
 		WWW www = new WWW ( "http://www.feedback-site.example/process-submission.php?object=&image=&text=&book=&email=&message=" + WWW.EscapeURL ( feedback ) );
 		yield return www;		
-		// A request error is only logged. The steps below run either way.
+		// On a request error the text is not reported sent: it stays in the field to be sent again.
 		if ( www.error != null ) {
 			// Print Error
 			Debug.Log ( www.error );
+			www.Dispose ();
+			sendable = true;
+			yield break;
 		}		
 		// Cleanup
 		www.Dispose ();

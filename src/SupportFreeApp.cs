@@ -14,6 +14,8 @@ public class SupportFreeApp : MonoBehaviour {
 		UIEventListener.Get ( NO ).onClick += OnClick;	
 	}
 	void OnDisable () {
+		UIEventListener.Get ( YES ).onClick -= OnClick;
+		UIEventListener.Get ( NO ).onClick -= OnClick;
 	}	
 	void Start () {
 		NGUITools.SetActive ( SupportFreeAppDialog, false);

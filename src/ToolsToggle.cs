@@ -31,15 +31,15 @@ public class ToolsToggle : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Top-left corner is (min.x, max.y). Screen y is flipped against Screen.height. With height
-	/// 768, a top edge at screen y 700 gives rect y 68.
+	/// Bottom-left corner is (min.x, min.y), in screen coordinates with y up, as the swipe's start
+	/// position is given.
 	/// </summary>
 	public Rect BoundsToScreenRect(Bounds bounds)
     {
       Vector3 tmp = NGUICamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, 0));
       Vector3 tmmp = NGUICamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, 0));
 
-      return new Rect((float) tmp.x, (float) Screen.height - tmp.y, (float) (tmmp.x - tmp.x), (float) (tmp.y - tmmp.y));
+      return new Rect((float) tmp.x, (float) tmmp.y, (float) (tmmp.x - tmp.x), (float) (tmp.y - tmmp.y));
   	}
 
 }

@@ -47,11 +47,11 @@ public class TranslationService
 			string[] guiResults = resultsGUI.text.Split ("\n"[0]);
 			string[] guiMain = mainGUI.text.Split ("\n"[0]);
 
-			// The loop runs over the translated file; if it has more lines than the English file,
-			// indexing the English array throws, and a repeated English line makes Add throw.
-			for(int i = 0; i < guiResults.Length; i++)
+			// Lines past the end of either file have no pair and are left out; a repeated English
+			// line keeps its last translation.
+			for(int i = 0; i < guiResults.Length && i < guiMain.Length; i++)
 			{
-				guiDict.Add (guiMain[i], guiResults[i]);
+				guiDict[guiMain[i]] = guiResults[i];
 				Debug.Log("lines: " + guiMain[i] + "-" + guiResults[i]);
 			}
 		}
@@ -65,10 +65,10 @@ public class TranslationService
 			string[] anatomyResultLines = anatomyDictResult.text.Split ("\n"[0]);
 			string[] anatomyMainLines = anatomyDictMain.text.Split ("\n"[0]);
 			
-			// Same line-pairing rule as the GUI tables: same count, no duplicate keys.
-			for(int i = 0; i < anatomyResultLines.Length; i++)
+			// Same line-pairing rule as the GUI tables.
+			for(int i = 0; i < anatomyResultLines.Length && i < anatomyMainLines.Length; i++)
 			{
-				anatomyDict.Add (anatomyMainLines[i], anatomyResultLines[i]);
+				anatomyDict[anatomyMainLines[i]] = anatomyResultLines[i];
 			}
 		}
 
@@ -81,9 +81,9 @@ public class TranslationService
 			string[] anatomySystemResultLines = anatomyDictSystemsResult.text.Split ("\n"[0]);
 			string[] anatomySystemMainLines = anatomyDictSystemsMain.text.Split ("\n"[0]);
 			
-			for(int i = 0; i < anatomySystemResultLines.Length; i++)
+			for(int i = 0; i < anatomySystemResultLines.Length && i < anatomySystemMainLines.Length; i++)
 			{
-				anatomySystemDict.Add (anatomySystemMainLines[i], anatomySystemResultLines[i]);
+				anatomySystemDict[anatomySystemMainLines[i]] = anatomySystemResultLines[i];
 			}
 		}
 

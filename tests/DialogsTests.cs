@@ -1,5 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -101,6 +104,15 @@ public class DialogsTests
 		lock (FeedbackSite.Received) {
 			Assert.Equal(before + 1, FeedbackSite.Received.Count);
 		}
+
+		// With the site out of reach the text is not reported sent; it stays, to be sent again.
+		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		closed.Stop();
+		HttpClient.DefaultProxy = new WebProxy("http://" + closed.LocalEndpoint);
+		Assert.Contains("input FeedbackInput: my arm", game.Do("type FeedbackInput = my arm", "click SendFeedbackButton", "wait 0.5").Look());
+		HttpClient.DefaultProxy = new WebProxy("http://" + new IPEndPoint(IPAddress.Loopback, FeedbackSite.Port));
+		Assert.Contains("input FeedbackInput: Feedback sent!", game.Do("click SendFeedbackButton", "wait 0.5").Look());
 	}
 
 	[Fact]

@@ -42,6 +42,10 @@ public class HostTests
 		Assert.Null(Game.Find("ExitButton"));
 		Assert.Equal(-0.02f, Game.Component<DragPanelScrollFix>().GetComponent<UIDraggablePanel>().scrollWheelFactor);
 
+		// A build with no build type of its own takes its platform's.
+		Assert.Contains("part Femur, L: shown", Game.Male("--build", "macOSPro").Look());
+		Assert.Equal("WindowsPro", GAME.GetBuildType().GetBuildName());
+
 		Game.Main("--build", "iOSProSkeletal", "--screen", "960x640");
 		Assert.Equal(540, Game.Find("UI Root (2D)").GetComponent<UIRoot>().maximumHeight);
 		Assert.Null(Game.Find("RateButton"));

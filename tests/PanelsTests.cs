@@ -35,8 +35,13 @@ public class PanelsTests
 	[Fact]
 	public void J13_ViewHidesAndShowsItsListsMovesTheTargetWarnsOnceAndExitResets()
 	{
-		Game game = Game.Male().Do("pick Femur, L", "wait 1", "click Sidepanel$DATA", "wait 1", "click ArmView(Clone)", "wait 2");
-		string look = game.Look();
+		Game game = Game.Male().Do("pick Femur, L", "wait 1", "click Sidepanel$DATA", "wait 1");
+		// A group or part the scene does not hold is passed over.
+		foreach (DataViewSystem system in Game.Find("ArmView(Clone)").GetComponent<DataViewControl>().dataViewSystem) {
+			system.groupToUnhide = system.groupToUnhide.Concat(new[] { "Wing Bones" }).ToArray();
+			system.objectsToHide = new[] { "Wing, L" }.Concat(system.objectsToHide).ToArray();
+		}
+		string look = game.Do("click ArmView(Clone)", "wait 2").Look();
 		Assert.Contains("label DataViewWarningText:", look);
 		Assert.Contains("part Humerus, R: shown", look);
 		Assert.Contains("part Cranium: hidden", look);
@@ -81,6 +86,11 @@ public class PanelsTests
 		Assert.Equal(1f, Camera.main.GetComponent<TBDragOrbit>().IdealDistance);
 		Assert.Contains("MicrolabelText: Greater Trochanter", look);
 		Assert.DoesNotContain("MicrolabelHandle", look);
+
+		// As 2D labels, each selection's list entries replace the last one's.
+		Game.Component<MicrolabelsControl>().MicrolabelType = MicrolabelsControl.microlabeType.Type2D;
+		game.Do("pick Femur, L", "wait 1", "pick Femur, R", "wait 1");
+		Assert.Equal(2, Player.SceneObjects.Count(go => go.name == "Microlabel2D(Clone)"));
 	}
 
 	[Fact]
@@ -115,7 +125,12 @@ public class PanelsTests
 	[Fact]
 	public void J19_ToolsButtonAndSwipeSlideThePanelAndSwapTheIcon()
 	{
-		Game game = Game.Male().Do("click ToolsButton", "wait 1");
+		Game game = Game.Male();
+		// Switched off and on again, the button still toggles once a click.
+		GUIToolsControl tools = Game.Component<GUIToolsControl>();
+		tools.enabled = false;
+		tools.enabled = true;
+		game.Do("click ToolsButton", "wait 1");
 		Assert.Contains("sprite ToolsIcon: test_slidein\n", game.Look().Replace("\r", ""));
 		Assert.Contains("label IsolateButton:", game.Look());
 		string look = game.Do("click ToolsButton", "wait 1").Look();
@@ -123,6 +138,10 @@ public class PanelsTests
 		Assert.DoesNotContain("IsolateButton", look);
 
 		look = game.Do("swipe left ToolsHandle", "wait 1").Look();
+		Assert.Contains("sprite ToolsIcon: test_slidein", look);
+		Assert.Contains("label IsolateButton:", look);
+		// Clicked again while sliding in, it slides out and stays.
+		look = game.Do("click ToolsButton", "click ToolsButton", "wait 1").Look();
 		Assert.Contains("sprite ToolsIcon: test_slidein", look);
 		Assert.Contains("label IsolateButton:", look);
 		// The gender selector slides the tools in ("HideTools").
@@ -175,6 +194,18 @@ public class PanelsTests
 
 		look = game.Do("click Sidepanel$SETTINGS", "wait 1", "choose LanguageList = English", "wait 1").Look();
 		Assert.Contains("label Sidepanel$DATA: DATA", look);
+
+		// Translations ending in blank lines the English files lack still load.
+		TranslationService service = new TranslationService();
+		service.InitService(Text("Dictionaries/Serbian/Serbian"), Text("Dictionaries/Serbian/SerbianGUI"), Text("Dictionaries/Serbian/Systems"), "Serbian");
+		Assert.Equal("Lobanja", service.Translate("Skull"));
+		Assert.Equal("POMOC", service.TranslateInterface("HELP"));
+		Assert.Equal("Misicni sistem", service.TranslateAnatomySystemName("Muscular System"));
+	}
+
+	static TextAsset Text(string path)
+	{
+		return new TextAsset(((TextAsset)Resources.Load(path, typeof(TextAsset))).text + "\n\n");
 	}
 
 	[Fact]

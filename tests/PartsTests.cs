@@ -116,7 +116,7 @@ public class PartsTests
 	public void J10_HideModeHidesAPickedPartAndResetBringsItBack()
 	{
 		// The hierarchy shows the system list meanwhile, whose rows are no scene objects.
-		Game game = Game.Male().Do("click ToolsButton", "wait 1", "click HideObjectTool");
+		Game game = Game.Male().Do("click Sidepanel$HIERARCHY", "wait 1", "click ToolsButton", "wait 1", "click HideObjectTool");
 		string look = game.Do("pick Humerus, L", "hover none").Look();
 		Assert.Contains("sprite HideObjectIcon: HideObject", look);
 		Assert.StartsWith("hidden", Part(look, "Humerus, L"));
@@ -245,12 +245,17 @@ public class PartsTests
 		highlight.Init();
 		Assert.NotEqual(DB.GetObjectColor(femur.transform), femur.renderer.material.color);
 		highlight.Remove();
+		game.Do("wait 0.1");
 		Assert.Equal(DB.GetObjectColor(femur.transform), femur.renderer.material.color);
 		foreach (IRemovable look in femur.GetComponents<MonoBehaviour>().OfType<IRemovable>().ToList()) {
 			look.Remove();
 		}
 		game.Do("wait 0.1");
 		Assert.Empty(femur.GetComponents<MonoBehaviour>().OfType<IRemovable>());
+
+		// A whole system, named as the loader names it.
+		DB.MakeSystemTransparent("M_Skeletal System");
+		Assert.StartsWith("transparent", Part(game.Look(), "Cranium"));
 	}
 
 	[Fact]
