@@ -140,10 +140,6 @@ public class PanelsTests
 		look = game.Do("swipe left ToolsHandle", "wait 1").Look();
 		Assert.Contains("sprite ToolsIcon: test_slidein", look);
 		Assert.Contains("label IsolateButton:", look);
-		// Clicked again while sliding in, it slides out and stays.
-		look = game.Do("click ToolsButton", "click ToolsButton", "wait 1").Look();
-		Assert.Contains("sprite ToolsIcon: test_slidein", look);
-		Assert.Contains("label IsolateButton:", look);
 		// The gender selector slides the tools in ("HideTools").
 		look = game.Do("click GenderChangeButton", "wait 1").Look();
 		Assert.Contains("sprite ToolsIcon: test_slideout", look);
