@@ -404,9 +404,9 @@ public class HControl : MonoBehaviour {
 
 			Transform targetGO = go.GetComponent<Transform>(); 
 			
-			// flag stays true only when the renamed object is not yet a row; then the whole list
-			// is rebuilt around it.
-			bool flag = true;
+			// notListed stays true only when the renamed object is not yet a row; then the whole
+			// list is rebuilt around it.
+			bool notListed = true;
 			
 			//if the same group then match else rebuild
 			Transform[] children = hierarchyGrid.gameObject.GetComponentsInChildren<Transform>();
@@ -414,12 +414,12 @@ public class HControl : MonoBehaviour {
 				if (child.name == "HLabel") {
 					//if starts with the same value
 					if (targetGO.name == ProcessGridElementName(child.parent.name)) {
-						flag = false;
+						notListed = false;
 					}
 				}
 			}
 				
-			if (flag) {
+			if (notListed) {
 				target = targetGO;
 				currentHState = hState.objects;
 				currentHMode = hMode.viewSystem;
@@ -496,8 +496,8 @@ public class HControl : MonoBehaviour {
 	}
 
     private void OnClick(GameObject go) {
-		GameObject _go;
-		GameObject _go_2 = null;
+		GameObject rowObject;
+		GameObject labelObject = null;
 		if (go.name == "HLabel") {
 			//get go from transform collection
 			foreach(Transform t in hierarchy)
@@ -505,22 +505,22 @@ public class HControl : MonoBehaviour {
 				// Matches by translated label text; when two parts share a translation, the last
 				// one in the list wins.
 				if (DB.Translate(t.name) == go.GetComponentInChildren<UILabel>().text) {
-					_go_2 = t.gameObject;
+					labelObject = t.gameObject;
 				}
 			}
 			//process click
-			if (_go_2.renderer) {
+			if (labelObject.renderer) {
 				currentHState = hState.objects;
 				query = "Search...";
-				Messenger<GameObject>.Broadcast("SelectionChange", _go_2);
-				Messenger<GameObject>.Broadcast("ChangeTargetFocusTo", _go_2);
+				Messenger<GameObject>.Broadcast("SelectionChange", labelObject);
+				Messenger<GameObject>.Broadcast("ChangeTargetFocusTo", labelObject);
 				Messenger.Broadcast("RadiusControlModeReset");
 			} else {
 				// A group without a parent is a top-level system, so clicking it goes back to the
 				// system list.
-				if (_go_2.transform.parent != null) {
+				if (labelObject.transform.parent != null) {
 					currentHState = hState.groups;
-					targetGroup = _go_2.transform;
+					targetGroup = labelObject.transform;
 					RebuildHierarchy();
 				} else {
 					currentHMode = hMode.loadSystem;
@@ -528,13 +528,13 @@ public class HControl : MonoBehaviour {
 				}
 			}
 		} else if (go.name == "HButton") {
-			_go = GameObject.Find(ProcessName(go.transform.parent.name));
+			rowObject = GameObject.Find(ProcessName(go.transform.parent.name));
 			
 			//process click
-			if (_go.renderer) {
-				Messenger<GameObject, UISprite>.Broadcast("ChangeObjectStateStatically", _go, go.GetComponentInChildren<UISprite>());
+			if (rowObject.renderer) {
+				Messenger<GameObject, UISprite>.Broadcast("ChangeObjectStateStatically", rowObject, go.GetComponentInChildren<UISprite>());
 			} else {
-				Messenger<GameObject, UISprite>.Broadcast("ChangeGroupStateStatically", _go, go.GetComponentInChildren<UISprite>());
+				Messenger<GameObject, UISprite>.Broadcast("ChangeGroupStateStatically", rowObject, go.GetComponentInChildren<UISprite>());
 			}
 		}
 	}
@@ -597,9 +597,9 @@ public class HControl : MonoBehaviour {
 			// The search row is also named with "$" and has no scene object to look up, so it is
 			// skipped.
 			if (child.name == "HButton" && ProcessGridElementName(child.parent.name) != "Search") {
-				GameObject _go = GameObject.Find(ProcessGridElementName(child.parent.name));
-				if (_go.renderer) {
-					OState s = DB.GetObjectState(_go.transform);
+				GameObject rowObject = GameObject.Find(ProcessGridElementName(child.parent.name));
+				if (rowObject.renderer) {
+					OState s = DB.GetObjectState(rowObject.transform);
 					if (s == OState.Solid) {
 						child.GetComponentInChildren<UISprite>().spriteName = "SolidState";
 					} else if (s == OState.Transparent) {
@@ -608,7 +608,7 @@ public class HControl : MonoBehaviour {
 						child.GetComponentInChildren<UISprite>().spriteName = "HiddenState";
 					}
 				} else {
-					OState s = DB.GetGroupState(_go);
+					OState s = DB.GetGroupState(rowObject);
 					if (s == OState.Solid) {
 						child.GetComponentInChildren<UISprite>().spriteName = "SolidState";
 					} else if (s == OState.Transparent) {

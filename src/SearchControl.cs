@@ -74,14 +74,13 @@ public class SearchControl : MonoBehaviour {
 	
 	private void OnSearchItemClick(GameObject go) {
 		Debug.Log("CLICKED!");
-		GameObject _go;
-		GameObject _go_2 = null;
+		GameObject rowObject;
 		if (go.name == "HLabel") {
-			_go = GameObject.Find(ProcessName(go.transform.parent.name));
-			Debug.Log("HLABEL PRESSED! " + _go);
+			rowObject = GameObject.Find(ProcessName(go.transform.parent.name));
+			Debug.Log("HLABEL PRESSED! " + rowObject);
 		} else if (go.name == "HButton") {
-			_go = GameObject.Find(ProcessName(go.transform.parent.name));
-			Debug.Log("HBUTTON PRESSED! " + _go);
+			rowObject = GameObject.Find(ProcessName(go.transform.parent.name));
+			Debug.Log("HBUTTON PRESSED! " + rowObject);
 		}
 	}
 	
