@@ -36,10 +36,10 @@ public class ToolsToggle : MonoBehaviour {
 	/// </summary>
 	public Rect BoundsToScreenRect(Bounds bounds)
     {
-      Vector3 tmp = NGUICamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, 0));
-      Vector3 tmmp = NGUICamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, 0));
+      Vector3 minScreenRect = NGUICamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, 0));
+      Vector3 maxScreenRect = NGUICamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, 0));
 
-      return new Rect((float) tmp.x, (float) tmmp.y, (float) (tmmp.x - tmp.x), (float) (tmp.y - tmmp.y));
+      return new Rect(minScreenRect.x, maxScreenRect.y, maxScreenRect.x - minScreenRect.x, minScreenRect.y - maxScreenRect.y);
   	}
 
 }
