@@ -720,10 +720,10 @@ public class DB : MonoBehaviour {
                     go.renderer.enabled = true;
                     // Layer 0 is Default, which makes the object pickable again.
                     go.layer = 0; // default (act as normal)
-                    Color test = GetObjectColor(go.transform);
+                    Color color = GetObjectColor(go.transform);
                     // The alpha change lands on a local copy, and Color is a struct. The stored
                     // material colour is not touched here.
-                    test.a = 1.0f;
+                    color.a = 1.0f;
                     go.renderer.material.shader = Shader.Find("Diffuse");
                     SetObjectState(go.transform, OState.Solid, true);
                     SetObjectMetaState(go.transform, OState.None);
@@ -750,13 +750,13 @@ public class DB : MonoBehaviour {
                 if (go.renderer.enabled)
                 {
                     go.renderer.material.shader = Shader.Find("Transparent/Diffuse");
-                    Color test = GetObjectColor(go.transform);
+                    Color color = GetObjectColor(go.transform);
                     // An alpha of 0.3 is only visible because the shader was switched to
                     // Transparent/Diffuse first. SetObjectState is called without a notify flag,
                     // so it always broadcasts ObjectStateChange.
-                    test.a = 0.3f;
-                    SetObjectColor(go.transform,test);
-                    go.renderer.material.color = test;
+                    color.a = 0.3f;
+                    SetObjectColor(go.transform,color);
+                    go.renderer.material.color = color;
                     SetObjectState(go.transform, OState.Transparent);
                 }
             }

@@ -187,7 +187,7 @@ public class DataViewControl : MonoBehaviour {
     /// </summary>
     string ProcessSystemName(string s)
     {
-        string test = null;
+        string systemName = null;
         // Tags that already contain "_" are taken as prefixed and returned as they are.
         if (s.Contains("_"))
         {
@@ -197,14 +197,14 @@ public class DataViewControl : MonoBehaviour {
         // "Skeletal" becomes "M_Skeletal" or "F_Skeletal"; any other gender returns null.
         if (DB.Gender == DB.gender.Male)
         {
-            test = "M_" + s;
+            systemName = "M_" + s;
         }
         else if (DB.Gender == DB.gender.Female)
         {
-            test = "F_" + s;
+            systemName = "F_" + s;
         }
 
-        return test;
+        return systemName;
     }
 
 }

@@ -61,17 +61,17 @@ public class ObjectHierarchy {
 	public static List<Transform> GetBrowsingPath(Transform target, bool showRoot) {
 
 		List<Transform> path = new List<Transform>();
-		List<Transform> path1 = new List<Transform>();
+		List<Transform> ancestors = new List<Transform>();
 
 		Transform parent = target.parent;
 
 		while (parent != null) {
-			path1.Add(parent);
+			ancestors.Add(parent);
 			parent = parent.parent;
 		}
-		path1.Reverse();
+		ancestors.Reverse();
 		
-		foreach (Transform t in path1) {
+		foreach (Transform t in ancestors) {
 			path.Add(t);
 		}
 
