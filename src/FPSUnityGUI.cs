@@ -29,7 +29,6 @@ public class FPSUnityGUI : MonoBehaviour
         {
             // Average of 1/deltaTime samples scaled by timeScale, so a paused game reads 0.
             fps = accum/frames;
-            string format = System.String.Format("{0:F2} FPS",fps);
             timeleft = updateInterval;
             accum = 0.0F;
             frames = 0;
