@@ -75,7 +75,7 @@ public interface IRemovable {
 }
 #endregion
 
-#region POOL MANAGER
+#region ANIMATION OR TWEEN
 namespace AnimationOrTween {
 	/// <summary>
 	/// Entries after OnActivateFalse come last, so earlier members keep their numeric values.
